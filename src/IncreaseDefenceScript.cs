@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Pickup that sets a global defence bonus for a limited time, then removes itself.
+/// </summary>
+public class IncreaseDefenceScript : MonoBehaviour {
+
+	private bool colidWithPlayer;
+
+	private ParticleSystem ps;
+
+	private PlayerInfomationLevel pil;
+
+	public int value = 50;
+	public int time = 15; 
+
+	void Awake() {
+		ps = GetComponent<ParticleSystem>();
+	}
+
+	void OnTriggerEnter(Collider other) {
+		// colidWithPlayer stops a second trigger from restarting the timer.
+		if (other.tag.Equals ("Player") && !colidWithPlayer) {
+			pil = other.GetComponent<PlayerInfomationLevel> ();
+			pil.PlayIncreaseDefenceAnimation (time);
+			colidWithPlayer = true;
+			GameController.instance.increaseDefenceValue = value;
+			StartCoroutine (DeActivateIncreaseDefence ());
+
+			//opreste pamaticle system la contactul cu jucatorul
+			Destroy (ps);
+		}
+	}
+	
+	System.Collections.IEnumerator DeActivateIncreaseDefence()
+	{
+		yield return new WaitForSeconds (time);
+		// Sets the bonus to 0, not back to a previous value, so an overlapping pickup's bonus is
+		// also cleared.
+		GameController.instance.increaseDefenceValue = 0;
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class ScaleParticles : MonoBehaviour {
+
+
+    void Update()
+    {
+        GetComponent<ParticleSystem>().startSize = transform.lossyScale.magnitude;
+    }
+}
