@@ -96,12 +96,15 @@ public class AdMob : MonoBehaviour{
     {
         if (!GameController.instance.noAds)
         {
+            LoadBanner();
+            bannerAd.Show();
         }
     }
     public void BannerHide()
     {
-        if (!GameController.instance.noAds)
+        if (!GameController.instance.noAds && bannerAd != null)
         {
+            bannerAd.Hide();
         }
     }
 

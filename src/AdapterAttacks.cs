@@ -351,6 +351,10 @@ public class AdapterAttacks : MonoBehaviour
         effect4Hand = null;
 
         plInfoLev = player.GetComponent<PlayerInfomationLevel>();
+        if (spawnMonster != null)
+        {
+            spawnMonster.SetPlayerInstance(player);
+        }
 
         // realisticEffectVal is the hue in degrees set by StartChangeRealisticEffects, and 0 when
         // the scene has no entry.

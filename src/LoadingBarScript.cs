@@ -66,10 +66,10 @@ public class LoadingBarScript : MonoBehaviour
         switch (Random.Range(0, 2))
         {
             case 0:
-                UnityAds.instance.ShowAd();
+                AdMob.instance.ShowInterstitialAds();
                 break;
             case 1:
-                UnityAds.instance.ShowRewardedAd();
+                AdMob.instance.ShowRewardAds();
                 break;
         }
 

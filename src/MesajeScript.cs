@@ -1,4 +1,3 @@
-using Stores;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

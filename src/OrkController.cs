@@ -46,7 +46,7 @@ public class OrkController : MonoBehaviour
     private AudioClip attack;
     private Canvas enemyCanvasDisable;
     private int enemyAttack;
-    private ArrowWaypointer.Waypoint waypoint;
+    private NorreNex.ArrowWaypointer.Waypoint waypoint;
     private int experientaLaMoarte;
     private WaveSpawn wave;
 
@@ -78,7 +78,7 @@ public class OrkController : MonoBehaviour
     /// Health is used as both current and maximum, so the health bar starts full. Calling this
     /// again restores full health.
     /// </summary>
-    public void SetInfo(int healthval,int attackVal,ArrowWaypointer.Waypoint waypoint,int experientaLaMoarte)
+    public void SetInfo(int healthval,int attackVal,NorreNex.ArrowWaypointer.Waypoint waypoint,int experientaLaMoarte)
     {
         health = healthval;
         maxHealth = healthval;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Spawns one wave at the nearest unused location once the player is within 15 units and no spawned
 /// monster is alive.
 /// </summary>
-public class SpawnMonster : MonoBehaviour
+public class SpawnMonster : WaveSpawn
 {
     [SerializeField]
     GameObject[] locations;
@@ -106,12 +106,32 @@ public class SpawnMonster : MonoBehaviour
         // Example: enemyHealth 100 with multiplier 1.5 gives 150; the cast truncates fractions.
         int med = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyHealth*multiplyLife);
         int att = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
-        
+        SkeletonController sk = go.GetComponent<SkeletonController>();
+        OrkController ork = go.GetComponent<OrkController>();
+        GargoyleScript gargo = go.GetComponent<GargoyleScript>();
+        HellHoundController hell = go.GetComponent<HellHoundController>();
+        if (sk != null)
+        {
+            sk.SetInfo(med, att, this, 10);
+        }
+        else if (ork != null)
+        {
+            ork.SetInfo(med, att, this, 10);
+        }
+        else if (gargo != null)
+        {
+            gargo.SetInfo(med, att, this, 10);
+        }
+        else if (hell != null)
+        {
+            hell.SetInfo(med, att, this, 10);
+        }
+
         // Counts living spawned monsters; AmOmoratUnMonstru must be called once per death to allow
         // the next wave.
         monsterList++;
     }
-    public void AmOmoratUnMonstru()
+    public override void AmOmoratUnMonstru()
     {
         monsterList--;
     }
