@@ -11,10 +11,8 @@ static class Program
 
     static void Main()
     {
-        EngineLoop.BuildList = new[] { "ChoosePlayer", "Intro", "Character", "NewLevels", "STORYIntro", "STORYIntro2",
-            "Story3", "Story4", "Story5", "Story6", "Story7", "Story8", "Story9", "Story10", "Story11", "Story12", "Story13",
-            "Story14", "Story15", "Story16", "Story17", "Story18", "Story19", "Story20", "CustomBranCastle",
-            "CustomGreyfriars", "CustomCatacomb", "CustomEdinburgh", "CustomOrks" };
+        EngineLoop.BuildList = new[] { "ChoosePlayer", "Intro", "Character", "NewLevels", "STORYIntro", "Story6", "Story11",
+            "Story16", "Story21", "Story22", "Story23", "Story24", "Story25", "CustomOrks" };
         gameControllerPrefab = EngineLoop.Prefab("GameController", typeof(AudioSource), typeof(GameController));
         SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "ChoosePlayer") BuildChoosePlayer(); };
         SceneManager.LoadScene(0);
