@@ -69,6 +69,7 @@ namespace UnityEngine.UI
             {
                 if (on == value) return;
                 on = value;
+                if (toggleGroup != null && !toggleGroup.toggles.Contains(this)) toggleGroup.toggles.Add(this);
                 if (value && toggleGroup != null) toggleGroup.NotifyToggleOn(this);
                 onValueChanged.Invoke(value);
             }

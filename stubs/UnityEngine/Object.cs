@@ -91,9 +91,9 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
+        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
-            foreach (Type t in components) AddComponent(t);
+            foreach (Type t in components) if (t != typeof(RectTransform)) AddComponent(t);
         }
         internal GameObject(string name, bool asRectTransform)
         {
