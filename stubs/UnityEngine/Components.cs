@@ -167,14 +167,21 @@ namespace UnityEngine
         public FontStyle fontStyle;
     }
 
-    /// <summary>Immediate-mode GUI: draws nothing; a slider keeps its value.</summary>
+    /// <summary>Immediate-mode GUI: draws nothing; a slider keeps its value unless the host moves it.</summary>
     public static class GUI
     {
+        /// <summary>Set by the host: the value the next slider drawn is moved to.</summary>
+        public static float? movedSlider;
         public static readonly List<string> labels = new List<string>();
         public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
         public static void Label(Rect position, string text) { labels.Add(text); }
         public static bool Button(Rect position, string text) { return false; }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+        {
+            float moved = movedSlider ?? value;
+            movedSlider = null;
+            return Mathf.Clamp(moved, leftValue, rightValue);
+        }
     }
 }

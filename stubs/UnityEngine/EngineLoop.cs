@@ -47,8 +47,8 @@ namespace UnityEngine
         /// <summary>Makes a prefab: an asset in no scene, for Instantiate.</summary>
         public static GameObject Prefab(string name, params Type[] components)
         {
-            var go = new GameObject(name) { isAsset = true };
-            foreach (Type t in components) go.AddComponent(t);
+            var go = new GameObject(name, Array.IndexOf(components, typeof(RectTransform)) >= 0) { isAsset = true };
+            foreach (Type t in components) if (t != typeof(RectTransform)) go.AddComponent(t);
             return go;
         }
 
