@@ -283,11 +283,10 @@ public class PlayerInfomationLevel : MonoBehaviour
                 {
                     // Carry-over keeps the excess: 130 of 100 leaves 30 for the next level.
                     valoareExperientaCurenta = valoareExperientaCurenta - valoareExperientaMaxima;
-                    // The new threshold is read before levelPlayerValoare is incremented, so it
-                    // uses the same index as the level just completed.
-                    valoareExperientaMaxima = vectorExperientaNivele[levelPlayerValoare];
                     GameController.instance.currentLevelExperience = valoareExperientaCurenta;
                     levelPlayerValoare = levelPlayerValoare + 1;
+                    // The new level's threshold, at the same index Awake reads it from.
+                    valoareExperientaMaxima = vectorExperientaNivele[levelPlayerValoare];
                     GameController.instance.currentLevel++;
                     GameController.instance.Save();
                     player = GameObject.FindGameObjectWithTag("Player");
