@@ -75,6 +75,7 @@ public class GemsAttackPlayer : MonoBehaviour {
 		}
 
 		StartCoroutine (Ataca ());
+		StartCoroutine (MonsterInvocation ());
 		// Runs after the coroutine starts, but the first attack waits 3 seconds, so the inspector
 		// value viata always replaces the 1000 defaults before any hit lands.
 		health = maxHealth = viata;

@@ -60,6 +60,7 @@ public class PortalController : MonoBehaviour
         // Inspector values viata and experienta become the starting health and the experience
         // reward.
         SetInfo(viata, experienta);
+        StartCoroutine(MonsterInvocation());
     }
 
     public void SetInfo(int healthval, int experientaLaMoarte)

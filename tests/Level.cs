@@ -131,3 +131,38 @@ static class Enemies
         Scene.Frames(0.5f);
     }
 }
+
+static class Goals
+{
+    /// <summary>Deals every living monster a killing blow and plays its hurt animation's end event.</summary>
+    public static int KillAll()
+    {
+        int killed = 0;
+        foreach (MonoBehaviour m in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+            .Where(m => m is SkeletonController || m is OrkController || m is GargoyleScript || m is HellHoundController))
+        {
+            if ((bool)m.GetType().GetMethod("isDiedMonster").Invoke(m, null)) continue;
+            m.GetType().GetMethod("Hit").Invoke(m, new object[] { 100000, true });
+            m.SendMessage("amFostLovitFalse");
+            killed++;
+        }
+        return killed;
+    }
+
+    /// <summary>Plays for the given time, killing the monsters every second.</summary>
+    public static int Fight(float seconds)
+    {
+        int killed = 0;
+        for (float t = 0; t < seconds; t += 1f)
+        {
+            Scene.Frames(1f);
+            killed += KillAll();
+        }
+        return killed;
+    }
+
+    public static GameObject[] Points(string name, Vector3 around, int n)
+    {
+        return Enumerable.Range(0, n).Select(i => Scene.Go(name + i)).Select((g, i) => { g.transform.position = around + new Vector3(i % 8 + 3, 0, i / 8 + 3); return g; }).ToArray();
+    }
+}
