@@ -26,7 +26,6 @@ namespace UnityEngine.SceneManagement
             EngineLoop.pendingOperation = new AsyncOperation { scene = sceneName };
             return EngineLoop.pendingOperation;
         }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(EngineLoop.BuildList[sceneBuildIndex]); }
 
         internal static void SetActive(string name) { active = new Scene { name = name }; }
         internal static void RaiseLoaded() { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }

@@ -9,7 +9,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public class Text : Graphic
@@ -26,8 +25,6 @@ namespace UnityEngine.UI
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
-    public class RawImage : Graphic { public Texture texture; }
-
     public class Selectable : Behaviour
     {
         public bool interactable = true;
@@ -43,7 +40,6 @@ namespace UnityEngine.UI
     {
         public class ToggleEvent : UnityEvent<bool> { }
         [System.NonSerialized] public ToggleEvent onValueChanged = new ToggleEvent();
-        public Graphic graphic;
         bool on;
         ToggleGroup toggleGroup;
 
@@ -84,8 +80,6 @@ namespace UnityEngine.UI
         {
             foreach (Toggle t in toggles.ToList()) if (t != toggle) t.isOn = false;
         }
-        public bool AnyTogglesOn() { return toggles.Any(t => t.isOn); }
-        public void SetAllTogglesOff() { foreach (Toggle t in toggles.ToList()) t.isOn = false; }
     }
 
     public class Slider : Selectable
@@ -112,13 +106,7 @@ namespace UnityEngine.UI
         public RectTransform content;
     }
 
-    public class GridLayoutGroup : Behaviour
-    {
-        public Vector2 cellSize = new Vector2(100, 100);
-        public Vector2 spacing;
-        public int constraintCount = 2;
-    }
+    public class GridLayoutGroup : Behaviour { }
 
     public class Canvas : Behaviour { }
-    public class CanvasScaler : Behaviour { }
 }

@@ -17,17 +17,13 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool playOnAwake = true;
         public bool ignoreListenerVolume, bypassReverbZones, bypassListenerEffects, bypassEffects;
         [NonSerialized] public bool isPlaying;
-        [NonSerialized] public AudioClip lastOneShot;
         [NonSerialized] public int oneShots;
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { lastOneShot = c; oneShots++; }
+        public void PlayOneShot(AudioClip c) { oneShots++; }
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 
         public static readonly List<AudioClip> clipsPlayedAtPoint = new List<AudioClip>();
@@ -56,12 +52,8 @@ namespace UnityEngine
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) ? (int)v : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
         public void Play(string stateName, int layer, float normalizedTime)
         {
             currentState = stateName;
@@ -77,18 +69,14 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
-    public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
-    public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2f; }
-    public class SphereCollider : Collider { public float radius = 0.5f; }
+    public class BoxCollider : Collider { }
+    public class CapsuleCollider : Collider { }
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
-        public Vector3 velocity;
         [NonSerialized] public Vector3 lastForce;
         public void AddForce(Vector3 force) { lastForce = force; }
         public void AddForce(Vector3 force, ForceMode mode) { lastForce = force; }
@@ -106,7 +94,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -116,7 +103,6 @@ namespace UnityEngine
             hitInfo = default(RaycastHit);
             return false;
         }
-        public static bool Linecast(Vector3 start, Vector3 end) { return false; }
     }
 
     public class Renderer : Component
@@ -125,21 +111,14 @@ namespace UnityEngine
         public Material material;
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
 
     public class ParticleSystem : Component
     {
         public float startSize = 1f;
-        [NonSerialized] public int emitted;
-        [NonSerialized] public bool isPlaying;
-        public void Emit(int count) { emitted += count; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
         public float[] layerCullDistances = new float[32];
         public static Camera main
         {
@@ -149,22 +128,18 @@ namespace UnityEngine
                     .FirstOrDefault(c => c != null && c.enabled);
             }
         }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
     }
 
-    public class Light : Behaviour { public float intensity = 1f; }
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-    public class GUIStyleState { public Color textColor; public Texture2D background; }
+    public class GUIStyleState { public Color textColor; }
     public class GUIStyle
     {
         public GUIStyleState normal = new GUIStyleState();
         public TextAnchor alignment;
         public int fontSize;
-        public FontStyle fontStyle;
     }
 
     /// <summary>Immediate-mode GUI: draws nothing; a slider keeps its value unless the host moves it.</summary>
@@ -174,8 +149,6 @@ namespace UnityEngine
         public static float? movedSlider;
         public static readonly List<string> labels = new List<string>();
         public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
-        public static void Label(Rect position, string text) { labels.Add(text); }
-        public static bool Button(Rect position, string text) { return false; }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { }
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
         {

@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<GameObject> built = new List<GameObject>();
-        static int creationCounter, buildDepth;
+        static int buildDepth;
         internal static string pendingScene;
         internal static AsyncOperation pendingOperation;
 
@@ -85,7 +85,7 @@ namespace UnityEngine
                     if (!b.destroyed) Invoke(b, FindMethod(b.GetType(), inv.Key), new object[0]);
                 }
             }
-            foreach (AsyncOperation op in new[] { pendingOperation }.Where(o => o != null)) op.Tick();
+            pendingOperation?.Tick();
             ForEachBehaviour(b => Call(b, "LateUpdate"));
             ForEachBehaviour(b => Call(b, "OnGUI"));
             foreach (var d in pendingDestroys.Where(d => d.Value <= Time.time).ToList())
@@ -106,7 +106,6 @@ namespace UnityEngine
 
         internal static void Register(GameObject go)
         {
-            go.creationOrder = ++creationCounter;
             objects.Add(go);
             if (buildDepth > 0) built.Add(go);
         }
@@ -242,8 +241,7 @@ namespace UnityEngine
                 || w is WaitForSecondsRealtime wr && Time.realtimeSinceStartup >= wr.until - 1e-5f
                 || w is AsyncOperation op && op.isDone
                 || w is Coroutine c && c.finished
-                || !(w is YieldInstruction) && !(w is CustomYieldInstruction);
-            if (w is WaitForEndOfFrame) ready = true;
+                || !(w is YieldInstruction);
             if (ready) Advance(co);
         }
 

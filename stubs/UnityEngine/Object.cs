@@ -45,7 +45,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             EngineLoop.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -83,7 +82,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool keepOnLoad;
         internal bool isAsset;
-        internal int creationOrder;
         Transform transformField;
         string tagField = "Untagged";
 
@@ -163,11 +161,6 @@ namespace UnityEngine
             Check();
             return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         }
-        public Component GetComponent(string type)
-        {
-            Check();
-            return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
-        }
         public T[] GetComponents<T>() { Check(); return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -196,9 +189,8 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, true); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, true); }
-        internal void SendMessage(string methodName, object value, bool withValue)
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+        public void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
@@ -240,8 +232,6 @@ namespace UnityEngine
         public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
@@ -265,7 +255,6 @@ namespace UnityEngine
                 if (gameObjectField != null) EngineLoop.EnabledChanged(this);
             }
         }
-        public bool isActiveAndEnabled { get { return enabledFlag && gameObjectField != null && gameObjectField.activeInHierarchy; } }
     }
 
     public class Coroutine : YieldInstruction
@@ -290,20 +279,10 @@ namespace UnityEngine
             EngineLoop.Advance(co);
             return co;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)EngineLoop.FindMethod(GetType(), methodName).Invoke(this, null));
-        }
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine co in coroutines.Where(c => c.stack.Contains(routine)).ToList()) co.finished = true;
             coroutines.RemoveAll(c => c.finished);
-        }
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null) return;
-            routine.finished = true;
-            coroutines.Remove(routine);
         }
         public void StopAllCoroutines()
         {
@@ -312,9 +291,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
-        public void CancelInvoke() { invokes.Clear(); }
-        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }

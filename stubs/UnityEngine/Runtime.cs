@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; } = 0.02f;
         public static float unscaledDeltaTime { get; private set; } = 0.02f;
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount { get; private set; }
         public static float time { get { return scaledTime; } }
         public static float unscaledTime { get { return realTime; } }
         public static float realtimeSinceStartup { get { return realTime; } }
@@ -26,7 +25,6 @@ namespace UnityEngine
             deltaTime = seconds * timeScale;
             scaledTime += deltaTime;
             realTime += seconds;
-            frameCount++;
         }
         internal static void LevelLoaded() { levelLoadTime = scaledTime; }
         internal static void ResetState()
@@ -34,11 +32,8 @@ namespace UnityEngine
             scaledTime = realTime = levelLoadTime = 0;
             timeScale = 1f;
             deltaTime = unscaledDeltaTime = 0.02f;
-            frameCount = 0;
         }
     }
-
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
 
     public static class Application
     {
@@ -46,7 +41,6 @@ namespace UnityEngine
         internal static bool quitRequested;
         public static string lastOpenedURL;
         public static string identifier = "com.game.android";
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         public static string persistentDataPath
         {
@@ -64,7 +58,6 @@ namespace UnityEngine
         public static void OpenURL(string url) { lastOpenedURL = url; }
 
         public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
         public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
 
@@ -86,7 +79,7 @@ namespace UnityEngine
         public static void Vibrate() { vibrations++; }
     }
 
-    public enum KeyCode { None, C = 99, Space = 32, Escape = 27 }
+    public enum KeyCode { None, C = 99 }
 
     public static class Input
     {
@@ -102,10 +95,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool echo;
-        public static void Log(object message) { if (echo) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (echo) Console.WriteLine(message); }
-        public static void LogError(object message) { if (echo) Console.WriteLine(message); }
+        public static void Log(object message) { }
+        public static void LogWarning(object message) { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 
@@ -115,7 +106,6 @@ namespace UnityEngine
         public TextAsset(string text) { this.text = text; }
     }
     public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class Sprite : Object { }
     public class Material : Object { public Color color = Color.white; }
 
@@ -132,11 +122,9 @@ namespace UnityEngine
                 return EngineLoop.Prefab(Path.GetFileName(file));
             return null;
         }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
     }
 
     public class YieldInstruction { }
-    public abstract class CustomYieldInstruction { public abstract bool keepWaiting { get; } }
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal readonly float seconds;
@@ -149,7 +137,6 @@ namespace UnityEngine
         internal float until;
         public WaitForSecondsRealtime(float time) { seconds = time; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {
@@ -173,9 +160,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
