@@ -124,15 +124,16 @@ namespace UnityEngine
                 if (!b.destroyed && b.enabled && b.gameObjectField.activeInHierarchy) a(b);
         }
 
-        internal static MethodInfo FindMethod(Type t, string name)
+        // Message methods by script type and name, looked up once: every frame sends the same ones.
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+        internal static MethodInfo FindMethod(Type type, string name)
         {
-            for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+            if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-                if (m != null) return m;
-            }
-            return null;
+            return methods[(type, name)] = found;
         }
         internal static void Invoke(object target, MethodInfo m, object[] args)
         {
