@@ -14,8 +14,6 @@ public class DialogueTests
         return bubble;
     }
 
-    static GameObject Hidden(string name) { var go = Scene.Go(name); go.SetActive(false); return go; }
-
     /// <summary>The dialogue objects of a level: the script, its panel and the two bubble templates.</summary>
     static T Dialogue<T>(Level level, params (string, object)[] more) where T : MonoBehaviour
     {

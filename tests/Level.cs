@@ -15,8 +15,6 @@ class Level
     public SkillCooldownImages Skills;
     public GameObject DiePanel, WinPanel;
 
-    static GameObject Hidden(string name, Transform parent = null) { var go = Scene.Go(name, parent); go.SetActive(false); return go; }
-
     /// <summary>The hero prefab: a root holding the "ScytheGirl" or "Warrior" object the game finds.</summary>
     static GameObject HeroPrefab(string inner)
     {
@@ -26,8 +24,8 @@ class Level
         Scene.Go("RightHand", hero.transform).tag = "rHand";
         Scene.Go("LeftHand", hero.transform).tag = "lHand";
         var weapon = Scene.Go("Weapon", hero.transform);
-        var secondCamera = Hidden("SecondCamera", hero.transform);
-        var spheres = new[] { "Invincible", "Attack", "Defence" }.Select(n => Hidden(n + "Sphere", hero.transform)).ToArray();
+        var secondCamera = Scene.Hidden("SecondCamera", hero.transform);
+        var spheres = new[] { "Invincible", "Attack", "Defence" }.Select(n => Scene.Hidden(n + "Sphere", hero.transform)).ToArray();
         foreach (GameObject s in spheres) s.AddComponent<Animator>();
         var sphereAudio = Scene.Go("SpheresAudio", hero.transform).AddComponent<SpheresAudio>();
         sphereAudio.Set("audioSource", sphereAudio.gameObject.AddComponent<AudioSource>());
@@ -70,10 +68,10 @@ class Level
             var adapter = Scene.Add<AdapterAttacks>("AdapterAttacks").Set("instantiate", true)
                 .Set("boy", HeroPrefab("Warrior")).Set("girl", HeroPrefab("ScytheGirl")).Set("skillsCoolDown", skills)
                 .Set("effect7Hand", EngineLoop.Prefab("Effect7")).Set("effect4Hand", EngineLoop.Prefab("Effect4"))
-                .Set("damageImg", Hidden("DamageImage")).Set("invincibleBtn", Scene.Add<Text>("InvincibleButton"))
-                .Set("invincibleOb", Hidden("InvincibleAnim")).Set("increaseAttackOb", Hidden("AttackAnim")).Set("increaseDefenceOb", Hidden("DefenceAnim"))
-                .Set("dieAnim", Scene.Add<Animator>("DieAnim")).Set("Diepanel", Hidden("DiePanel"))
-                .Set("winAnim", Scene.Add<Animator>("WinAnim")).Set("winPanel", Hidden("WinPanel"))
+                .Set("damageImg", Scene.Hidden("DamageImage")).Set("invincibleBtn", Scene.Add<Text>("InvincibleButton"))
+                .Set("invincibleOb", Scene.Hidden("InvincibleAnim")).Set("increaseAttackOb", Scene.Hidden("AttackAnim")).Set("increaseDefenceOb", Scene.Hidden("DefenceAnim"))
+                .Set("dieAnim", Scene.Add<Animator>("DieAnim")).Set("Diepanel", Scene.Hidden("DiePanel"))
+                .Set("winAnim", Scene.Add<Animator>("WinAnim")).Set("winPanel", Scene.Hidden("WinPanel"))
                 .Set("deDezactivatLaWinLevel", new[] { Scene.Go("Joystick") });
             foreach (string t in new[] { "timeDeadText", "realNumberCoins", "reriveCoins", "coinsCurrentLevelDiedPanel", "currentLevelExperienceDied",
                 "currentSpawnedRedPotionDied", "timeWinText", "coinsCurrentLevelWinPanel", "currentLevelExperienceWin", "currentSpawnedRedPotionWin" })

@@ -141,8 +141,6 @@ public class LevelMenuTests
 
 public class LevelLoadTests
 {
-    static GameObject Hidden(string name) { var go = Scene.Go(name); go.SetActive(false); return go; }
-
     [Fact]
     public void J13_TheLoadingBarHoldsAtNinetyPercentUntilContinueIsPressed()
     {
@@ -155,10 +153,10 @@ public class LevelLoadTests
         var bar = Scene.Add<LoadingBarScript>("LoadingBar");
         bar.progBar = Scene.Add<Image>("Progress");
         bar.loadingText = Scene.Add<Text>("Percent");
-        bar.loadingBar = Hidden("Bar");
-        bar.sceneMenu = Hidden("Menu");
-        bar.loadingScreenBG = Hidden("Background");
-        bar.btnPressToContinue = Hidden("Continue");
+        bar.loadingBar = Scene.Hidden("Bar");
+        bar.sceneMenu = Scene.Hidden("Menu");
+        bar.loadingScreenBG = Scene.Hidden("Background");
+        bar.btnPressToContinue = Scene.Hidden("Continue");
         EngineLoop.Step(0.02f);
         int adsBefore = GoogleMobileAds.Api.InterstitialAd.shown + GoogleMobileAds.Api.RewardBasedVideoAd.Instance.shown;
 
@@ -183,11 +181,11 @@ public class LevelLoadTests
         Scene.Fresh("STORYIntro");
         Scene.NewGameController();
         var back = Scene.Add<LoadingBarIntroScenePauseBtn>("Back");
-        back.loadingScreenBG = Hidden("Background");
-        back.sliderGo = Hidden("SliderGo");
+        back.loadingScreenBG = Scene.Hidden("Background");
+        back.sliderGo = Scene.Hidden("SliderGo");
         back.slider = Scene.Add<Slider>("Slider");
-        back.Win = Hidden("Win");
-        back.Lose = Hidden("Lose");
+        back.Win = Scene.Hidden("Win");
+        back.Lose = Scene.Hidden("Lose");
         back.img = Scene.Add<Image>("Art");
         back.sVictory = new Sprite { name = "victory" };
         Time.timeScale = 0;
@@ -204,7 +202,7 @@ public class LevelLoadTests
 
     static GameObject[] Objects(string name, int n)
     {
-        return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray();
+        return Enumerable.Range(0, n).Select(i => Scene.Hidden(name + i)).ToArray();
     }
 
     [Fact]
@@ -219,7 +217,7 @@ public class LevelLoadTests
             var a = Scene.Add<AdapterSceneCompress>("Adapter").Set("UiSpecialMagic", magic);
             foreach (string f in new[] { "storyIntro", "story3", "story4", "story5", "story6", "story7", "story8", "story9", "story10" })
                 a.Set(f, Objects(f, 3));
-            return a.Set("custom", Hidden("custom")).Set("customTestEnvironment", Hidden("customTest"));
+            return a.Set("custom", Scene.Hidden("custom")).Set("customTestEnvironment", Scene.Hidden("customTest"));
         });
         EngineLoop.Step(0.02f);
         Assert.True(((GameObject[])adapter.Get("story4")).All(g => g.activeSelf));
@@ -242,7 +240,7 @@ public class LevelLoadTests
         Assert.True(((GameObject[])adapter2.Get("story11"))[1] == null);
 
         gc.currentLevelPlayCUSTOM = true;
-        var environment = Hidden("Environments");
+        var environment = Scene.Hidden("Environments");
         Build.Scene(() => Scene.Add<AdapterSceneCompressChapter3>("Adapter3").Set("customTestEnvironment", environment));
         Assert.True(environment.activeSelf);
     }
