@@ -89,7 +89,7 @@ class Level
         return level;
     }
 
-    public string Text(string field) { return ((Text)Adapter.Get(field)).text; }
+    public string Text(string field) { return Adapter.Label(field); }
 }
 
 static class Enemies
