@@ -304,6 +304,7 @@ public class AdapterAttacks : MonoBehaviour
                 Instantiate(girl, instantiatePosition.transform);
             }
             GameController.instance.licoriColectate = 0;
+            GameController.instance.licoriInstantiate = 0;
             GameController.instance.currentLevelExperience = 0;
             GameController.instance.coinsCurrentLevel = 0;
         }

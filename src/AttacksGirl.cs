@@ -629,8 +629,7 @@ public class AttacksGirl : MonoBehaviour
     public void Skill4()
     {
         takeSkills();
-        // The timer is compared with skills[3].cooldown, not its own.
-        if (skills[4].curreentCoolDown >= skills[3].cooldown)
+        if (skills[4].curreentCoolDown >= skills[4].cooldown)
         {
             skills[4].curreentCoolDown = 0;
         }
@@ -639,7 +638,7 @@ public class AttacksGirl : MonoBehaviour
     public void Skill5()
     {
         takeSkills();
-        if (skills[5].curreentCoolDown >= skills[3].cooldown)
+        if (skills[5].curreentCoolDown >= skills[5].cooldown)
         {
             skills[5].curreentCoolDown = 0;
         }

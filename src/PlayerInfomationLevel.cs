@@ -283,7 +283,7 @@ public class PlayerInfomationLevel : MonoBehaviour
                 {
                     // Carry-over keeps the excess: 130 of 100 leaves 30 for the next level.
                     valoareExperientaCurenta = valoareExperientaCurenta - valoareExperientaMaxima;
-                    GameController.instance.currentLevelExperience = valoareExperientaCurenta;
+                    GameController.instance.currentExperience = valoareExperientaCurenta;
                     levelPlayerValoare = levelPlayerValoare + 1;
                     // The new level's threshold, at the same index Awake reads it from.
                     valoareExperientaMaxima = vectorExperientaNivele[levelPlayerValoare];

@@ -52,11 +52,11 @@ public class EnemyTests
             Enemies.Spawn<GargoyleScript>(hero + Vector3.left * 5, 100, 9, spawner), Enemies.Spawn<HellHoundController>(hero + Vector3.back * 5, 100, 9, spawner) })
         {
             spawner.Set("monsterList", 1);
-            experience = level.Gc.currentExperience;
+            experience = level.Gc.currentLevelExperience + 10 * level.Gc.currentLevel;
             Scene.Frames(0.3f);
             Enemies.Kill(monster);
             Enemies.Kill(monster);
-            Assert.Equal(experience + 10, level.Gc.currentExperience);
+            Assert.Equal(experience, level.Gc.currentLevelExperience);
             Assert.Equal(0, (int)spawner.Get("monsterList"));
         }
     }
@@ -131,5 +131,12 @@ public class EnemyTests
         GameController gc = Scene.NewGameController();
         Assert.Equal(5, gc.countRedPotions);
         Assert.Equal(coins + 7, gc.coins);
+
+        gc.SetRatBottleOfLife(100);
+        gc.countRedPotions = 0;
+        gc.licoriInstantiate = 6;
+        level = Level.Load("Story6");
+        Enemies.Kill(Enemies.Spawn<SkeletonController>(level.Hero.transform.position + Vector3.right * 10));
+        Assert.NotNull(GameObject.Find("BottleOfLife(Clone)"));
     }
 }

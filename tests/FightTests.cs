@@ -59,6 +59,14 @@ public class FightTests
         level.Adapter.MagicAttack1Play();
         Assert.True(level.Hero.GetComponent<Animator>().GetBool("MagicAttack1"));
 
+        level.Skills.skills[3].cooldown = 2;
+        foreach (int i in new[] { 4, 5 })
+        {
+            level.Skills.skills[i].cooldown = level.Skills.skills[i].curreentCoolDown = 0.5f;
+            level.Hero.SendMessage("Skill" + i);
+            Assert.False(level.Skills.skills[i].PotExecuta());
+        }
+
         Assert.True(Vector3.Distance(near.transform.position, hero) > 3.5f);
         near.transform.position = hero + new Vector3(1, 0, 0);
         float before = Health(near);
@@ -189,13 +197,17 @@ public class FightTests
         Assert.Equal("120", level.Hud("ValoareViataCurentaText").text);
         Assert.Equal(5f / 90f, GameObject.Find("experientaPlayerLevelImg").GetComponent<Image>().fillAmount, 3);
         Assert.NotNull(GameObject.Find("LevelUpEffect(Clone)"));
+        Assert.Equal(5, gc.currentExperience);
+        Assert.Equal(10, gc.currentLevelExperience);
 
         level.Info.AdaugaExperienta(84);
         Assert.Equal(2, gc.currentLevel);
         level.Info.AdaugaExperienta(1);
         Assert.Equal(3, gc.currentLevel);
         Scene.Restart();
-        Assert.Equal(3, Scene.NewGameController().currentLevel);
+        gc = Scene.NewGameController();
+        Assert.Equal(3, gc.currentLevel);
+        Assert.Equal(0, gc.currentExperience);
     }
 
     [Fact]
