@@ -49,11 +49,12 @@ public class AroundTests
     {
         Scene.Fresh();
         Scene.NewGameController();
-        int before = AndroidNotifications.scheduled.Count;
         Scene.Add<NotificationClass>("Notifications");
         EngineLoop.Step(0.02f);
-        Notification n = AndroidNotifications.scheduled.Last();
-        Assert.Equal(before + 1, AndroidNotifications.scheduled.Count);
+        Scene.Restart();
+        Scene.Add<NotificationClass>("Notifications");
+        EngineLoop.Step(0.02f);
+        Notification n = Assert.Single(AndroidNotifications.scheduled, x => x.id == 1);
         Assert.Equal("TheGreenSouls", n.title);
         Assert.True(n.repeating);
         Assert.Equal(3600000, n.delay);
@@ -91,6 +92,11 @@ public class AroundTests
         Assert.Equal(6, player.GetComponents<AudioSource>().Length);
         Scene.Frames(1.5f);
         Assert.Equal(5, player.GetComponents<AudioSource>().Length);
+        AudioSource musicB = player.GetComponents<AudioSource>().Last();
+        player.PlayCue("music0");
+        Scene.Frames(3f);
+        Assert.True(musicB == null);
+        Assert.Equal("music A", demo.Label("currentMusicText"));
         player.StopCurrentMusic(false);
         EngineLoop.Step(0.02f);
         Assert.Equal("-", demo.Label("currentMusicText"));

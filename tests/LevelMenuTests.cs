@@ -134,8 +134,8 @@ public class LevelMenuTests
 
         tile.GetComponent<UILevelFrame>().isOn = false;
         tile.GetComponent<SelectedEnvironment>().PlayMusic();
-        Assert.Equal("...", selected.text);
-        Assert.False(((Animator)play.Get("anim")).GetBool("isSelected"));
+        Assert.Equal("Meet Gargoyle", selected.text);
+        Assert.True(((Animator)play.Get("anim")).GetBool("isSelected"));
     }
 }
 
@@ -149,7 +149,7 @@ public class LevelLoadTests
         Scene.Add<AdMob>("AdMob");
         var tile = Scene.Go("STORYIntro(Clone)");
         tile.tag = "Level";
-        tile.AddComponent<UILevelFrame>().isOn = true;
+        var toggle = tile.AddComponent<UILevelFrame>();
         var bar = Scene.Add<LoadingBarScript>("LoadingBar");
         bar.progBar = Scene.Add<Image>("Progress");
         bar.loadingText = Scene.Add<Text>("Percent");
@@ -160,6 +160,12 @@ public class LevelLoadTests
         EngineLoop.Step(0.02f);
         int adsBefore = GoogleMobileAds.Api.InterstitialAd.shown + GoogleMobileAds.Api.RewardBasedVideoAd.Instance.shown;
 
+        bar.LoadLevel01();
+        Scene.Frames(1f);
+        Assert.False(bar.btnPressToContinue.activeSelf);
+        Assert.Equal(adsBefore, GoogleMobileAds.Api.InterstitialAd.shown + GoogleMobileAds.Api.RewardBasedVideoAd.Instance.shown);
+
+        toggle.isOn = true;
         bar.LoadLevel01();
         Assert.True(bar.loadingBar.activeSelf && bar.loadingScreenBG.activeSelf);
         Scene.Frames(2f);

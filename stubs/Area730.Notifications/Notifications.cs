@@ -31,6 +31,10 @@ namespace Area730.Notifications
     public static class AndroidNotifications
     {
         public static readonly List<Notification> scheduled = new List<Notification>();
-        public static void scheduleNotification(Notification notification) { scheduled.Add(notification); }
+        public static void scheduleNotification(Notification notification)
+        {
+            scheduled.RemoveAll(n => n.id == notification.id);
+            scheduled.Add(notification);
+        }
     }
 }

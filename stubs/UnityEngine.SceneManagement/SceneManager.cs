@@ -19,12 +19,21 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() { return active; }
-        public static void LoadScene(string sceneName) { EngineLoop.LoadScene(sceneName); }
+        public static void LoadScene(string sceneName) { if (InBuild(sceneName)) EngineLoop.LoadScene(sceneName); }
         public static void LoadScene(int sceneBuildIndex) { EngineLoop.LoadScene(EngineLoop.BuildList[sceneBuildIndex]); }
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
+            if (!InBuild(sceneName)) return null;
             EngineLoop.pendingOperation = new AsyncOperation { scene = sceneName };
             return EngineLoop.pendingOperation;
+        }
+
+        // A scene not in the build list is not loaded: the error is logged and nothing happens.
+        static bool InBuild(string sceneName)
+        {
+            if (Array.IndexOf(EngineLoop.BuildList, sceneName) >= 0) return true;
+            EngineLoop.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
+            return false;
         }
 
         internal static void SetActive(string name) { active = new Scene { name = name }; }

@@ -64,6 +64,8 @@ namespace UnityEngine.UI
             set
             {
                 if (on == value) return;
+                // The one toggle on in a group that allows no switching off stays on.
+                if (!value && toggleGroup != null && !toggleGroup.allowSwitchOff && toggleGroup.toggles.All(t => t == this || !t.on)) return;
                 on = value;
                 if (toggleGroup != null && !toggleGroup.toggles.Contains(this)) toggleGroup.toggles.Add(this);
                 if (value && toggleGroup != null) toggleGroup.NotifyToggleOn(this);

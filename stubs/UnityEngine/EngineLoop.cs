@@ -73,7 +73,7 @@ namespace UnityEngine
         {
             Time.BeginFrame(seconds);
             ForEachBehaviour(b => { if (!b.started) { b.started = true; Call(b, "Start"); } });
-            ForEachBehaviour(b => Call(b, "FixedUpdate"));
+            if (Time.timeScale > 0f) ForEachBehaviour(b => Call(b, "FixedUpdate"));
             ForEachBehaviour(b => Call(b, "Update"));
             foreach (MonoBehaviour b in LiveBehaviours(false))
             {
@@ -140,9 +140,11 @@ namespace UnityEngine
             if (m == null) return;
             object r;
             try { r = m.Invoke(target, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { LogError(e.InnerException); return; }
             if (r is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
         }
+        /// <summary>Unity's console: errors, and the exceptions a script throws, go to standard error and the game goes on.</summary>
+        internal static void LogError(object message) { Console.Error.WriteLine(message); }
         static void Call(MonoBehaviour b, string name)
         {
             MethodInfo m = FindMethod(b.GetType(), name);
@@ -208,6 +210,8 @@ namespace UnityEngine
                     else { Disable(b); b.StopAllCoroutines(); }
                 }
             }
+            // A deactivated Animator's parameters go back to their defaults.
+            if (!nowActive) foreach (Transform t in HierarchyOf(go)) t.gameObjectField.GetComponent<Animator>()?.parameters.Clear();
         }
 
         internal static void EnabledChanged(Behaviour behaviour)
@@ -223,7 +227,10 @@ namespace UnityEngine
             while (!co.finished && co.stack.Count > 0)
             {
                 IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext()) { co.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { LogError(e); break; }
+                if (!more) { co.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) w.until = Time.time + w.seconds;
@@ -253,38 +260,28 @@ namespace UnityEngine
             pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
-        internal static void DestroyNow(Object obj)
+        /// <summary>Destroys the objects: every script of every hierarchy gets OnDisable, then OnDestroy, while all still exist.</summary>
+        internal static void DestroyNow(params Object[] targets)
         {
-            if (ReferenceEquals(obj, null) || obj.destroyed) return;
-            if (obj is GameObject go)
+            List<Object> live = targets.Where(o => !ReferenceEquals(o, null) && !o.destroyed).ToList();
+            List<GameObject> roots = live.OfType<GameObject>().ToList();
+            List<GameObject> all = roots.SelectMany(HierarchyOf).Select(t => t.gameObjectField).Distinct().ToList();
+            List<Component> dying = all.SelectMany(g => g.components).Concat(live.OfType<Component>().Where(c => !(c is Transform))).ToList();
+            foreach (MonoBehaviour b in dying.OfType<MonoBehaviour>()) { Disable(b); b.StopAllCoroutines(); }
+            foreach (MonoBehaviour b in dying.OfType<MonoBehaviour>()) if (b.awoken) Call(b, "OnDestroy");
+            foreach (Component c in dying)
             {
-                foreach (Transform t in HierarchyOf(go).AsEnumerable().Reverse())
-                {
-                    GameObject g = t.gameObjectField;
-                    foreach (Component c in g.components.ToList()) DestroyComponent(c);
-                    g.destroyed = true;
-                    objects.Remove(g);
-                }
+                c.destroyed = true;
+                if (!all.Contains(c.gameObjectField)) c.gameObjectField.components.Remove(c);
+            }
+            foreach (GameObject g in all) { g.destroyed = true; objects.Remove(g); }
+            foreach (GameObject go in roots)
+            {
                 Transform p = go.transformRaw.parentField;
                 if (p != null) p.children.Remove(go.transformRaw);
                 go.transformRaw.parentField = null;
             }
-            else if (obj is Component c && !(c is Transform))
-            {
-                DestroyComponent(c);
-                c.gameObjectField.components.Remove(c);
-            }
-            else obj.destroyed = true;
-        }
-        static void DestroyComponent(Component c)
-        {
-            if (c is MonoBehaviour b)
-            {
-                Disable(b);
-                b.StopAllCoroutines();
-                if (b.awoken) Call(b, "OnDestroy");
-            }
-            c.destroyed = true;
+            foreach (Object o in live.Where(o => !(o is GameObject) && !(o is Component))) o.destroyed = true;
         }
 
         internal static void LoadScene(string name)
@@ -297,8 +294,7 @@ namespace UnityEngine
             string name = pendingScene;
             pendingScene = null;
             if (pendingOperation != null) { pendingOperation.Complete(); pendingOperation = null; }
-            foreach (GameObject go in objects.Where(g => g.InScene && g.transformRaw.parentField == null && !g.keepOnLoad).ToList())
-                DestroyNow(go);
+            DestroyNow(objects.Where(g => g.InScene && g.transformRaw.parentField == null && !g.keepOnLoad).ToArray());
             pendingDestroys.RemoveAll(d => d.Key.destroyed);
             SceneManager.SetActive(name);
             Time.LevelLoaded();
