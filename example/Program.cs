@@ -1,6 +1,7 @@
 // The start: does the engine's part for the game's first scene (ChoosePlayer). A line
 // "ObjectName.Method" presses a button: the method is sent to that object as its click would.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -11,8 +12,11 @@ static class Program
 
     static void Main()
     {
-        EngineLoop.BuildList = new[] { "ChoosePlayer", "Intro", "Character", "NewLevels", "STORYIntro", "Story6", "Story11",
-            "Story16", "Story21", "Story22", "Story23", "Story24", "Story25", "CustomOrks" };
+        // Every scene the game loads by name, so that ButtonLoadScene2's index 1 is Intro.
+        var scenes = new List<string> { "ChoosePlayer", "Intro", "Character", "NewLevels", "STORYIntro", "STORYIntro2" };
+        for (int i = 3; i <= 20; i++) scenes.Add("Story" + i);
+        scenes.AddRange(new[] { "CustomBranCastle", "CustomGreyfriars", "CustomCatacomb", "CustomEdinburgh", "CustomOrks" });
+        EngineLoop.BuildList = scenes.ToArray();
         gameControllerPrefab = EngineLoop.Prefab("GameController", typeof(AudioSource), typeof(GameController));
         SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "ChoosePlayer") BuildChoosePlayer(); };
         SceneManager.LoadScene(0);
@@ -81,6 +85,10 @@ static class Program
 
         var merge = new GameObject("Controller").AddComponent<ControllerMergeScene>();
         var intro = Panel("IntroPanel", canvas.transform, true);
+        var firstTime = intro.AddComponent<IntroSceneFirstTime>();
+        Set(firstTime, "gc", gameControllerPrefab);
+        foreach (string b in new[] { "b1", "b2", "b3", "b4" }) Set(firstTime, b, Panel("IntroButton" + b[1], intro.transform, true));
+        foreach (Transform button in intro.transform) button.gameObject.AddComponent<Animator>();
         var hero = Panel("ChoosePlayerPanel", canvas.transform, false);
         var levels = Panel("LevelsPanel", canvas.transform, false);
         var character = Panel("CharacterPanel", canvas.transform, false);
