@@ -200,7 +200,8 @@ namespace UnityEngine
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
             if (!go.InScene || (buildDepth > 0 && built.Contains(go))) return;
-            foreach (Transform t in HierarchyOf(go))
+            List<Transform> hierarchy = HierarchyOf(go);
+            foreach (Transform t in hierarchy)
             {
                 GameObject g = t.gameObjectField;
                 if (g != go && !g.activeSelfFlag) continue;
@@ -211,7 +212,7 @@ namespace UnityEngine
                 }
             }
             // A deactivated Animator's parameters go back to their defaults.
-            if (!nowActive) foreach (Transform t in HierarchyOf(go)) t.gameObjectField.GetComponent<Animator>()?.parameters.Clear();
+            if (!nowActive) foreach (Transform t in hierarchy) t.gameObjectField.GetComponent<Animator>()?.parameters.Clear();
         }
 
         internal static void EnabledChanged(Behaviour behaviour)
@@ -266,15 +267,14 @@ namespace UnityEngine
             List<Object> live = targets.Where(o => !ReferenceEquals(o, null) && !o.destroyed).ToList();
             List<GameObject> roots = live.OfType<GameObject>().ToList();
             List<GameObject> all = roots.SelectMany(HierarchyOf).Select(t => t.gameObjectField).Distinct().ToList();
-            List<Component> dying = all.SelectMany(g => g.components).Concat(live.OfType<Component>().Where(c => !(c is Transform))).ToList();
+            List<Component> lone = live.OfType<Component>().Where(c => !(c is Transform)).ToList();
+            List<Component> dying = all.SelectMany(g => g.components).Concat(lone).ToList();
             foreach (MonoBehaviour b in dying.OfType<MonoBehaviour>()) { Disable(b); b.StopAllCoroutines(); }
             foreach (MonoBehaviour b in dying.OfType<MonoBehaviour>()) if (b.awoken) Call(b, "OnDestroy");
-            foreach (Component c in dying)
-            {
-                c.destroyed = true;
-                if (!all.Contains(c.gameObjectField)) c.gameObjectField.components.Remove(c);
-            }
-            foreach (GameObject g in all) { g.destroyed = true; objects.Remove(g); }
+            foreach (Component c in dying) c.destroyed = true;
+            foreach (Component c in lone) c.gameObjectField.components.Remove(c);
+            foreach (GameObject g in all) g.destroyed = true;
+            objects.RemoveAll(g => g.destroyed);
             foreach (GameObject go in roots)
             {
                 Transform p = go.transformRaw.parentField;
