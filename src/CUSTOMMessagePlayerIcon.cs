@@ -36,7 +36,7 @@ public class CUSTOMMessagePlayerIcon : MonoBehaviour {
 
         // Messages load from the file path built from language and scene name plus
         // "MiddleMessage"; ShowMessageNr indexes this array, so nr must be below its length.
-        sceneMsg = readTxt.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\" + GameController.instance.scene
+        sceneMsg = readTxt.GetTextSplitted("Mesaje/" + GameController.instance.language + "/" + GameController.instance.scene
          + "MiddleMessage");
 
         // The portrait is the other hero: a boy player sees the girl, any other value shows the

@@ -130,7 +130,7 @@ public class MesajeScript : MonoBehaviour
     {
         // Each line reads "pozitie|personaj|mesaj". For example "0|1|Hi" puts "Hi" on the left
         // with personaj1. Text after a second '|' is dropped.
-        string[] t = readText.GetTextSplitted(@"Mesaje\"+GameController.instance.language+@"\" + GameController.instance.scene);// It's better not to repeat reading the file only at the start
+        string[] t = readText.GetTextSplitted("Mesaje/"+GameController.instance.language+"/" + GameController.instance.scene);// It's better not to repeat reading the file only at the start
         queue = new StructMesaje[t.Length];
         for (int i = 0; i < queue.Length; i++)
         {

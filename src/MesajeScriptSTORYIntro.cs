@@ -111,7 +111,7 @@ public class MesajeScriptSTORYIntro : MonoBehaviour
     private void Init()
     {
         // Lines read "pozitie|personaj|mesaj", with "###" in mesaj replaced by stringNumeHelper.
-        string[] t = readText.GetTextSplitted(@"Mesaje\"+GameController.instance.language+@"\" + GameController.instance.scene);// It's better not to repeat reading the file only at the start
+        string[] t = readText.GetTextSplitted("Mesaje/"+GameController.instance.language+"/" + GameController.instance.scene);// It's better not to repeat reading the file only at the start
         queue = new StructMesaje[t.Length];
         for (int i = 0; i < queue.Length; i++)
         {

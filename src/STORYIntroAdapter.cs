@@ -65,9 +65,9 @@ public class STORYIntroAdapter : MonoBehaviour {
         listPositions = new LinkedList<Vector3>();
 
         if (GameController.instance.scene.Equals("STORYIntro")) {
-            messageValues = readTxt.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\STORYIntro1");
+            messageValues = readTxt.GetTextSplitted("Mesaje/" + GameController.instance.language + "/STORYIntro1");
         } else if (GameController.instance.scene.Equals("STORYIntro2")) {
-            messageValues = readTxt.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\STORYIntro22");
+            messageValues = readTxt.GetTextSplitted("Mesaje/" + GameController.instance.language + "/STORYIntro22");
         }
 
 

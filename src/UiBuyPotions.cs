@@ -27,7 +27,7 @@ public class UiBuyPotions : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiBuyPotions");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiBuyPotions");
 
         coins.text = mesaje[0];
         for (int i = 0; i < potions.Length; i++)

@@ -22,7 +22,7 @@ public class UiChooseYourPlayer : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiChooseYourPlayer");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiChooseYourPlayer");
 
         for (int i = 0; i < selects.Length; i++)
         {

@@ -37,7 +37,7 @@ public class UiChooseYourPlayerChooseSword : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiChooseYourPlayerChooseSword");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiChooseYourPlayerChooseSword");
 
         coins.text = mesaje[0];
         currentLevel.text = mesaje[1];

@@ -27,7 +27,7 @@ public class UiDeadPanel : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiDeadPanel");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiDeadPanel");
 
         deadText.text = mesaje[0];
         youGain.text =  mesaje[1];

@@ -30,7 +30,7 @@ public class UiLevels : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiLevels");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiLevels");
 
         play.text = mesaje[0];
         youSelected.text = mesaje[1];

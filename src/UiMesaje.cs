@@ -21,7 +21,7 @@ public class UiMesaje : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiMesaje");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiMesaje");
 
         skip.text = mesaje[0];
         pressToContinue.text = mesaje[1];

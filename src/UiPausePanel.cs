@@ -22,7 +22,7 @@ public class UiPausePanel : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiPausePanel");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiPausePanel");
 
         pause.text = mesaje[0];
         chooseCamera.text = mesaje[1];

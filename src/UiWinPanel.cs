@@ -28,7 +28,7 @@ public class UiWinPanel : MonoBehaviour
         {
             Instantiate(gc);
         }
-        string[] mesaje = readText.GetTextSplitted("Mesaje\\" + GameController.instance.language + "\\UI\\UiWinPanel");
+        string[] mesaje = readText.GetTextSplitted("Mesaje/" + GameController.instance.language + "/UI/UiWinPanel");
 
         winMsg.text = mesaje[0];
         continueMsg.text = mesaje[1];

@@ -111,11 +111,12 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>Loads Resources/path.txt as a TextAsset or Resources/path.prefab as an empty prefab.</summary>
+        /// <summary>Loads Resources/path.txt as a TextAsset or Resources/path.prefab as an empty prefab; as in Unity, a path with '\' finds nothing.</summary>
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path.Replace('\\', '/'));
+            if (path.Contains('\\')) return null;
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             if ((systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)) && File.Exists(file + ".txt"))
                 return new TextAsset(File.ReadAllText(file + ".txt"));
             if ((systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject)) && File.Exists(file + ".prefab"))
