@@ -47,7 +47,6 @@ public class Enemy : MonoBehaviour
         // For example, 30 of 120 health gives a 0.25 fill. Image.fillAmount clamps below zero to
         // empty.
         healthBar.fillAmount = (float)health / (float)maxHealth;
-        InitCBT(damage.ToString());
         if (!isCrit)
         {
             // The Animator trigger chooses the normal or the critical pop-up animation.

@@ -75,9 +75,8 @@ public class GargoyleScript : MonoBehaviour
         // target and Player, so they must be set by then.
         StartCoroutine(Example(timpDistrugeObiect.lifetime));
        
-        // Always tuning row 0, not the current level, so every level shares the same attack
-        // cooldown.
-        dificultateTimpValoare = GameController.instance.infoLevels[0].nivelDificultateLevel;
+        // The attack cooldown comes from the tuning row of the monster level being played.
+        dificultateTimpValoare = GameController.instance.infoLevels[GameController.instance.levelMonstri].nivelDificultateLevel;
     }
 
     IEnumerator Example(float val)
@@ -158,8 +157,8 @@ public class GargoyleScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Re-picks the target every 5 seconds while a crystal exists; once it is gone, the last choice
-    /// is kept.
+    /// Re-picks the target every 5 seconds while a crystal exists; once it is gone, Update picks
+    /// again if the last choice was the crystal.
     /// </summary>
     private IEnumerator ChooseTarget()
     {
@@ -223,7 +222,10 @@ public class GargoyleScript : MonoBehaviour
     {
         if (timpStart)
         {
-            // Assumes target is already set; the spawn delay gives Start time to pick one.
+            // The spawn delay gives Start time to pick a target; a destroyed crystal target is
+            // replaced at once.
+            if (target == null)
+                chooseTarget();
             float distance = Vector3.Distance(target.position, myTransform.position);
             anim.SetBool("Attack1", false);
             anim.SetBool("Run", false);
@@ -454,8 +456,7 @@ public class GargoyleScript : MonoBehaviour
         {
             health -= damage;
             try { healthBar.fillAmount = (float)health / maxHealth; } catch (Exception e) { }
-            // Three popups are made per hit: one with no trigger plus one with Hit or Crit.
-            InitCBT(damage.ToString());
+            // One popup is made per hit, with the Hit or Crit trigger.
             if (!isCrit)
             {
                 InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
@@ -487,8 +488,8 @@ public class GargoyleScript : MonoBehaviour
 
     public bool isDiedMonster()
     {
-        // Strictly below zero: an enemy left on exactly 0 health is still counted as alive.
-        if (health < 0)
+        // At or below zero: an enemy left on exactly 0 health is dead.
+        if (health <= 0)
         {
             // Side effect on every call: the health bar canvas is hidden once dead.
             enemyCanvasDisable.enabled = false;

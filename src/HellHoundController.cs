@@ -79,7 +79,7 @@ public class HellHoundController : MonoBehaviour {
 		StartCoroutine (Example (timpDistrugeObiect.lifetime));
 
 
-		dificultateTimpValoare = GameController.instance.infoLevels [0].nivelDificultateLevel;
+		dificultateTimpValoare = GameController.instance.infoLevels [GameController.instance.levelMonstri].nivelDificultateLevel;
 	}
 
 	IEnumerator Example(float val)
@@ -152,8 +152,8 @@ public class HellHoundController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Re-picks every 5 seconds, but stops as soon as the crystal is gone, leaving the last target
-	/// fixed.
+	/// Re-picks every 5 seconds, but stops as soon as the crystal is gone; Update picks again if the
+	/// last target was the crystal.
 	/// </summary>
 	IEnumerator ChooseTarget() {
 			chooseTarget ();
@@ -213,6 +213,10 @@ public class HellHoundController : MonoBehaviour {
 	void Update () {
 		if (timpStart) {
 
+			// A destroyed crystal target is replaced at once.
+			if (target == null) {
+				chooseTarget ();
+			}
 			// Animator flags are cleared every frame, so attack and run last only for the frame
 			// they are set.
 			float distanceToOponent = Vector3.Distance (target.position, myTransform.position);
@@ -428,7 +432,6 @@ public class HellHoundController : MonoBehaviour {
 
 			health = health - damage;
 			healthBar.fillAmount = ((float)health / maxHealth);
-			InitCBT (damage.ToString ());
 			if (!isCrit) {
 				InitCBT (damage.ToString ()).GetComponent<Animator> ().SetTrigger ("Hit");
 			} else {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Per-level tuning row read by index; enemies read element 0 for attack pacing and index
+/// Per-level tuning row read by index; enemies read index levelMonstri for attack pacing and index
 /// currentLevel - 1 for player damage.
 /// </summary>
 [System.Serializable]

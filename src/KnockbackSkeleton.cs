@@ -13,6 +13,7 @@ public class KnockbackSkeleton : MonoBehaviour
     private int n;
     private bool push;
     private bool aExpiratTimpul;
+    private IEnumerator timer;
 
     // Update is called once per frame
     void Update()
@@ -49,7 +50,7 @@ public class KnockbackSkeleton : MonoBehaviour
     }
 
     /// <summary>
-    /// A new push restarts the distance origin, but any earlier timer coroutine still runs and can
+    /// A new push restarts the distance origin and the timer, so an earlier push's timer cannot
     /// end this push early.
     /// </summary>
     public void PushBack(Vector3 targetPos)
@@ -61,6 +62,9 @@ public class KnockbackSkeleton : MonoBehaviour
         push = true;
         aExpiratTimpul = false;
 
-        StartCoroutine(AExpiratTimpul(.5f));
+        if (timer != null)
+            StopCoroutine(timer);
+        timer = AExpiratTimpul(.5f);
+        StartCoroutine(timer);
     }
 }

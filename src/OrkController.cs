@@ -62,9 +62,8 @@ public class OrkController : MonoBehaviour
         // Throws in Awake if no DestroyAfterTime child exists, because its lifetime is read
         // directly.
         StartCoroutine(Example(timpDistrugeObiect.lifetime));
-        // The attack cooldown always comes from the first level's entry, whatever level is being
-        // played.
-        dificultateTimpValoare = GameController.instance.infoLevels[0].nivelDificultateLevel;
+        // The attack cooldown comes from the entry of the monster level being played.
+        dificultateTimpValoare = GameController.instance.infoLevels[GameController.instance.levelMonstri].nivelDificultateLevel;
 
     }
 
@@ -343,9 +342,7 @@ public class OrkController : MonoBehaviour
             health -= damage;
             healthBar.fillAmount = (float)health / maxHealth;
 
-            // Each hit creates two floating numbers: one with no trigger and one with the Hit or
-            // Crit trigger.
-            InitCBT(damage.ToString());
+            // Each hit creates one floating number, with the Hit or Crit trigger.
             if (!isCrit)
             {
                 InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
@@ -380,7 +377,7 @@ public class OrkController : MonoBehaviour
     public bool isDiedMonster()
     {
         // A side effect hides the enemy canvas the first time death is checked.
-        if (health < 0)
+        if (health <= 0)
         {
             enemyCanvasDisable.enabled = false;
             return true;

@@ -36,7 +36,6 @@ public class Potion : MonoBehaviour
                     amFacutPlay = true;
                     source.PlayOneShot(clip);
                     StartCoroutine(DistrugeOBiect());
-                    Destroy(gameObject);
                 }
             }
         }

@@ -62,7 +62,7 @@ public class SkeletonController : MonoBehaviour
         capsuleCollider = gameObject.GetComponent<CapsuleCollider>();
         StartCoroutine(Example(timpDistrugeObiect.lifetime));
 
-        dificultateTimpValoare = GameController.instance.infoLevels[0].nivelDificultateLevel;
+        dificultateTimpValoare = GameController.instance.infoLevels[GameController.instance.levelMonstri].nivelDificultateLevel;
 
     }
 
@@ -221,6 +221,9 @@ public class SkeletonController : MonoBehaviour
 
         if (timpStart)
         {
+            // A destroyed crystal target is replaced at once.
+            if (target == null)
+                chooseTarget();
             float dist = Vector3.Distance(target.position, myTransform.position);
 
             anim.SetBool("Attack1", false);
@@ -425,7 +428,6 @@ public class SkeletonController : MonoBehaviour
             catch (Exception e)
             {
             }
-            InitCBT(damage.ToString());
             if (!isCrit)
             {
                 InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");

@@ -99,6 +99,54 @@ public class EnemyTests
     }
 
     [Fact]
+    public void J23_AHitShowsOneNumberZeroHealthIsDeathAndTheLevelSetsTheAttackPace()
+    {
+        Scene.Fresh("Story6");
+        Scene.NewGameController().levelMonstri = 10;
+        Level level = Level.Load("Story6");
+        Vector3 hero = level.Hero.transform.position;
+        foreach (var monster in new MonoBehaviour[] { Enemies.Spawn<SkeletonController>(hero + Vector3.right * 8),
+            Enemies.Spawn<OrkController>(hero + Vector3.left * 8), Enemies.Spawn<GargoyleScript>(hero + Vector3.back * 8),
+            Enemies.Spawn<HellHoundController>(hero + Vector3.forward * 8) })
+        {
+            EngineLoop.Step(0.02f);
+            Assert.Equal(level.Gc.infoLevels[10].nivelDificultateLevel, (float)monster.Get("dificultateTimpValoare"));
+            monster.GetType().GetMethod("Hit").Invoke(monster, new object[] { 40, false });
+            Assert.Single(monster.GetComponentsInChildren<Text>());
+            monster.GetType().GetMethod("Hit").Invoke(monster, new object[] { 60, true });
+            Assert.Equal(2, monster.GetComponentsInChildren<Text>().Length);
+            Assert.True((bool)monster.GetType().GetMethod("isDiedMonster").Invoke(monster, null));
+        }
+
+        var enemy = Scene.Go("Target");
+        Scene.Go("Health", Scene.Go("EnemyCanvas", enemy.transform, typeof(Canvas)).transform, typeof(Image));
+        enemy.AddComponent<Enemy>().Set("health", 100).Set("maxHealth", 100).CBTprefab = Enemies.Cbt();
+        EngineLoop.Step(0.02f);
+        enemy.GetComponent<Enemy>().Hit(30, false);
+        Assert.Single(enemy.GetComponentsInChildren<Text>());
+        Assert.Equal(0.7f, enemy.GetComponentInChildren<Image>().fillAmount, 3);
+    }
+
+    [Fact]
+    public void J23_AMonsterWhoseCrystalIsDestroyedTurnsOnTheHero()
+    {
+        Scene.Fresh("Story6");
+        Level level = Level.Load("Story6");
+        Vector3 hero = level.Hero.transform.position;
+        foreach (Vector3 side in new[] { Vector3.right, Vector3.left })
+        {
+            var crystal = Scene.Go("Crystal");
+            crystal.tag = "Crystal";
+            crystal.transform.position = hero + side * 22;
+            MonoBehaviour monster = side == Vector3.right ? Enemies.Spawn<GargoyleScript>(hero + side * 20) : Enemies.Spawn<HellHoundController>(hero + side * 20);
+            Scene.Frames(0.5f);
+            Object.Destroy(crystal);
+            Scene.Frames(1f);
+            Assert.True(Vector3.Distance(monster.transform.position, hero) < 18f);
+        }
+    }
+
+    [Fact]
     public void J24_CoinsPayTheLevelsCoinsOnceAndPotionsStopAtFive()
     {
         Scene.Fresh("Story6");
@@ -125,6 +173,8 @@ public class EnemyTests
         Assert.Equal(5, level.Gc.countRedPotions);
         Assert.Equal("5", level.Hud("SticleViataText").text);
         EngineLoop.Step(0.02f);
+        Assert.False(potions[0] == null);
+        Scene.Frames(1.5f);
         Assert.True(potions[0] == null);
         Assert.False(potions[1] == null);
         Scene.Restart();
