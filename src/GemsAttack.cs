@@ -39,7 +39,9 @@ public class GemsAttack : MonoBehaviour
                     Instantiate(effect);
             }
             catch(Exception e)
-            { }
+            {
+                Debug.LogError(e);
+            }
 
                 
         }

@@ -82,8 +82,8 @@ public class GemsAttackPlayer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reschedules itself forever, even after death; only the effect is skipped once suntMort is
-	/// set.
+	/// Reschedules itself forever, even after death; the effect is skipped once suntMort is set or
+	/// while there is no player.
 	/// </summary>
 	IEnumerator Ataca(){
 		yield return new WaitForSeconds (3);
@@ -99,17 +99,19 @@ public class GemsAttackPlayer : MonoBehaviour {
 				}
 			}
 
-			effect.transform.position = transform.position;
-			// The effect prefab itself is moved and aimed, then copied, so every spawned effect
-			// inherits this position and facing.
-			effect.transform.LookAt (playerOb.transform);
-			GameObject.Instantiate (effect);
+			if (playerOb != null) {
+				effect.transform.position = transform.position;
+				// The effect prefab itself is moved and aimed, then copied, so every spawned effect
+				// inherits this position and facing.
+				effect.transform.LookAt (playerOb.transform);
+				GameObject.Instantiate (effect);
+			}
 		}
 		StartCoroutine (Ataca ());
 	}
 
 	/// <summary>
-	/// Each hit spawns two damage texts: one plain, one with the Hit or Crit trigger.
+	/// Each hit spawns one damage text, with the Hit or Crit trigger.
 	/// </summary>
 	public void Hit(int damage, bool isCrit) {
 
@@ -117,12 +119,17 @@ public class GemsAttackPlayer : MonoBehaviour {
 
 			health = health - damage;
 			healthBar.fillAmount = ((float)health / maxHealth);
-			InitCBT (damage.ToString ());
 			if (!isCrit) {
 				InitCBT (damage.ToString ()).GetComponent<Animator> ().SetTrigger ("Hit");
 			} else {
 				InitCBT (damage.ToString ()).GetComponent<Animator> ().SetTrigger ("Crit");
 
+			}
+			// A killing hit stops the attacks and spawns at once; with none of its monsters left,
+			// it is counted as the last death, which pays the reward.
+			if (isDiedMonster () && monstriInViata == 0) {
+				monstriInViata++;
+				AMuritMonstrul ();
 			}
 		}
 	}
@@ -142,12 +149,12 @@ public class GemsAttackPlayer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Death is health strictly below zero, so a hit that leaves exactly 0 keeps the crystal alive.
-	/// Calling this also sets the died animation and hides the canvas.
+	/// Death is health at or below zero. Calling this also sets the died animation and hides the
+	/// canvas.
 	/// </summary>
 	public bool isDiedMonster()
 	{
-		if (health < 0) {
+		if (health <= 0) {
 			GetComponent<Animator> ().SetBool ("died", true);
 			suntMort = true;
 			enemyCanvasDisable.enabled = false;
@@ -158,12 +165,12 @@ public class GemsAttackPlayer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Spawns nrMonstriPerCrystal monsters 3 seconds apart at random locations, then resets the
-	/// count to 1 for the next wave.
+	/// Spawns nrMonstriPerCrystal monsters 3 seconds apart at random locations, none once the
+	/// crystal is dead, then resets the count to 1 for the next wave.
 	/// </summary>
 	IEnumerator MonsterInvocation(){
 		yield return new WaitForSeconds (0.2f);
-		for (int i = 0; i < nrMonstriPerCrystal; i++) {
+		for (int i = 0; i < nrMonstriPerCrystal && !suntMort; i++) {
 
 			var randMonster = Random.Range(0,monsters.Length);
 			var randLocations = Random.Range (0, locations.Length);
@@ -189,7 +196,7 @@ public class GemsAttackPlayer : MonoBehaviour {
 
 		int experientaMoarte = 10;
 		// Level 3 scales the base 10 experience by the game level band, e.g. level 12 gives 10 *
-		// 25 = 250; above 50 it stays 10.
+		// 25 = 250; above 60 it stays 10.
 		if (level == 3) {
 			if (GameController.instance.currentLevel <= 5) {
 				experientaMoarte *= 15;
@@ -205,15 +212,15 @@ public class GemsAttackPlayer : MonoBehaviour {
 				experientaMoarte *= 40;
 			} else if (GameController.instance.currentLevel <= 35) {
 				experientaMoarte *= 45;
-			} else if (GameController.instance.currentLevel <= 30) {
-				experientaMoarte *= 50;
-			} else if (GameController.instance.currentLevel <= 35) {
-				experientaMoarte *= 55;
 			} else if (GameController.instance.currentLevel <= 40) {
-				experientaMoarte *= 60;
+				experientaMoarte *= 50;
 			} else if (GameController.instance.currentLevel <= 45) {
-				experientaMoarte *= 65;
+				experientaMoarte *= 55;
 			} else if (GameController.instance.currentLevel <= 50) {
+				experientaMoarte *= 60;
+			} else if (GameController.instance.currentLevel <= 55) {
+				experientaMoarte *= 65;
+			} else if (GameController.instance.currentLevel <= 60) {
 				experientaMoarte *= 70;
 			} 
 

@@ -103,25 +103,24 @@ public class PortalController : MonoBehaviour
         {
             health = health - damage;
             healthBar.fillAmount = (float)health / (float)maxHealth;
-            InitCBT(damage.ToString());
             if (!isCrit)
             {
-                // Each hit creates two floating texts, the plain one above and this animated Hit
-                // or Crit one.
+                // Each hit creates one floating text, animated as Hit or Crit.
                 InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
             }
             else
             {
                 InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Crit");
             }
-
+            // A killing hit starts the death at once.
+            isDiedMonster();
         }
     }
 
     public bool isDiedMonster()
     {
-        // Death needs health strictly below zero; exactly zero still counts as alive.
-        if (health < 0)
+        // Death is health at or below zero.
+        if (health <= 0)
         {
             AmMurit();
             enemyCanvasDisable.enabled = false;
@@ -161,11 +160,12 @@ public class PortalController : MonoBehaviour
         {
             GameObject go = Instantiate(monsters[i], locations[i].transform.position, Quaternion.identity);
             InstantiazaMonstru(go, 1f, 1f,1);
+            // Set at the last spawn so that monsters dying mid-round cannot trigger the
+            // end-of-round check early, and a round cleared during the last wait still ends.
+            if (i == 3)
+                patruInstantieri = true;
             yield return new WaitForSeconds(2f);
         }
-        // Set only after the last spawn so that monsters dying mid-round cannot trigger the
-        // end-of-round check early.
-        patruInstantieri = true;
     }
 
     private void InstantiazaMonstru(GameObject go, float multiplyLife, float multiplyAttack, int level)
@@ -211,23 +211,23 @@ public class PortalController : MonoBehaviour
             {
                 ExperientaPlayer = ExperientaPlayer * 45;
             }
-            else if (GameController.instance.currentLevel <= 30)
+            else if (GameController.instance.currentLevel <= 40)
             {
                 ExperientaPlayer = ExperientaPlayer * 50;
             }
-            else if (GameController.instance.currentLevel <= 35)
+            else if (GameController.instance.currentLevel <= 45)
             {
                 ExperientaPlayer = ExperientaPlayer * 55;
             }
-            else if (GameController.instance.currentLevel <= 40)
+            else if (GameController.instance.currentLevel <= 50)
             {
                 ExperientaPlayer = ExperientaPlayer * 60;
             }
-            else if (GameController.instance.currentLevel <= 45)
+            else if (GameController.instance.currentLevel <= 55)
             {
                 ExperientaPlayer = ExperientaPlayer * 65;
             }
-            else if (GameController.instance.currentLevel <= 50)
+            else if (GameController.instance.currentLevel <= 60)
             {
                 ExperientaPlayer = ExperientaPlayer * 70;
             }

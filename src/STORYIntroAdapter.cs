@@ -466,12 +466,12 @@ public class STORYIntroAdapter : MonoBehaviour {
         yield return new WaitForSeconds(5.0f);
         if (storyintro2RundeMonstri != 0) {
             if (AmOmoratMonstrii(storyIntro2Monster)) {
+                // The new wave starts its own poll once all four are spawned, so this one ends.
                 StartCoroutine(STORYIntro2MonsterInvocation());
-                // Counter drops right after the new wave is started, so the loop's next check
-                // looks at the new array.
                 storyintro2RundeMonstri--;
+            } else {
+                StartCoroutine(RecursiveStoryIntro2());
             }
-            StartCoroutine(RecursiveStoryIntro2());
             
         } else if (AmOmoratMonstrii(storyIntro2Monster)) {
             if (!STORYIntro2levelFinish) {

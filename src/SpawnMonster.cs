@@ -31,19 +31,18 @@ public class SpawnMonster : WaveSpawn
     {
         amInvocat = new bool[locations.Length];
         monsterList = 0;
-        // Start high so the first measured distance always wins.
         minDistance = int.MaxValue;
     }
     private void FixedUpdate()
     {
+        // Start high each step so the nearest unused location is chosen anew.
+        minDistance = int.MaxValue;
         for (int i = 0; i < locations.Length; i++)
         {
             if(!amInvocat[i])
             {
                 // Needs SetPlayerInstance to have been called before the first physics step.
                 distance = Vector3.Distance(locations[i].transform.position, playerInstance.transform.position);
-                // minDistance is never reset, so the chosen location only changes when an unused
-                // one comes closer than any distance seen before.
                 if (distance < minDistance)
                 {
                     minDistance = distance;

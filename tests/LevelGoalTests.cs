@@ -38,7 +38,7 @@ public class LevelGoalTests
         Goals.KillAll();
         Scene.Frames(10f);
         Assert.Equal(0, Object.FindObjectsOfType<SkeletonController>().Length);
-        level.Hero.transform.position = new Vector3(38, 0, 0);
+        level.Hero.transform.position = new Vector3(28, 0, 0);
         Scene.Frames(7f);
         Assert.Equal(4, Alive());
     }
@@ -119,22 +119,31 @@ public class LevelGoalTests
         Assert.Equal(1, Alive());
 
         int experience = level.Gc.currentExperience;
-        crystal.Hit(50, false);
+        crystal.Hit(49, false);
         Assert.False(crystal.isDiedMonster());
         crystal.Hit(1, false);
-        Assert.True(crystal.isDiedMonster());
         Goals.Fight(2f);
         Assert.Equal(2, level.Gc.nrGems);
         Assert.Equal(experience + 110, level.Gc.currentExperience);
+        Assert.Equal(0, Alive());
+        Assert.True(crystal.isDiedMonster());
         Scene.Frames(2.5f);
         Assert.True(crystal == null);
         Scene.Frames(5f);
         Assert.True(level.WinPanel.activeSelf);
 
+        var second = Build.Scene(() => Crystal("Second", new Vector3(-10, 0, 0), monster)).GetComponent<GemsAttackPlayer>();
+        second.nrGems = 5;
+        Time.timeScale = 1;
+        EngineLoop.Step(0.02f);
+        second.Hit(50, true);
+        Assert.Equal(3, level.Gc.nrGems);
+        Scene.Frames(4f);
+        Assert.Equal(0, Alive());
+
         var gem = Scene.Go("Gem");
         gem.AddComponent<GemsAttack>().Set("effect", EngineLoop.Prefab("GemShot"));
         var target = Enemies.Spawn<SkeletonController>(new Vector3(5, 0, 0));
-        Time.timeScale = 1;
         Scene.Frames(3.1f);
         Assert.NotNull(GameObject.Find("GemShot(Clone)"));
     }
@@ -158,7 +167,7 @@ public class LevelGoalTests
             portal.nrPortale = 1;
             return portal;
         }).ToArray());
-        Scene.Frames(8.5f);
+        Scene.Frames(6.5f);
         Assert.Equal(8, Alive());
         Goals.KillAll();
         Scene.Frames(9.5f);
@@ -234,6 +243,63 @@ public class LevelGoalTests
         Assert.True(theBoss == null);
         Goals.Fight(3f);
         Scene.Frames(7.5f);
+        Assert.True(level.WinPanel.activeSelf);
+    }
+
+    [Fact]
+    public void J25_AGroupEndsWithItsLastMonsterAndTwoBossesMustBothFall()
+    {
+        Scene.Fresh("STORYIntro");
+        GameController gc = Scene.NewGameController();
+        gc.currentLevelPlayCUSTOM = true;
+        GameObject monster = Enemies.Prefab<SkeletonController>();
+        GameObject boss = Enemies.Prefab<OrkController>();
+        Waypoint[] points = null;
+        Level level = Level.Load("CustomBranCastle", adapter =>
+        {
+            var controller = Scene.Add<WaypointController>("Waypoint ControllerCustomer");
+            points = Enumerable.Range(0, 2).Select(i =>
+            {
+                var w = Scene.Go("Waypoint" + i, controller.transform, typeof(BoxCollider), typeof(MeshRenderer));
+                w.transform.position = new Vector3(30 * (i + 1), 0, 0);
+                var p = w.AddComponent<Waypoint>().Set("level1", new[] { monster, monster }).Set("level2", new[] { monster, monster })
+                    .Set("level3", new[] { boss, boss }).Set("locations", Goals.Points("W" + i, w.transform.position, 3).Select(g => g.transform).ToArray())
+                    .Set("fadeIn", new GameObject[0]).Set("FadeOut", new GameObject[0]);
+                p.bosiDeInvocat = 2;
+                return p;
+            }).ToArray();
+        });
+        GameObject arrow = GameObject.Find("Waypoint Arrow");
+        var heroCollider = level.Hero.AddComponent<CapsuleCollider>();
+        points[0].SendMessage("OnTriggerEnter", heroCollider);
+        for (int i = 0; i < 10; i++)
+        {
+            Scene.Frames(0.3f);
+            Goals.KillAll();
+        }
+        Assert.False(arrow.activeSelf);
+        Goals.Fight(5f);
+        Assert.True(arrow.activeSelf);
+
+        points[1].SendMessage("OnTriggerEnter", heroCollider);
+        Scene.Frames(2.5f);
+        OrkController secondBoss = Object.FindObjectsOfType<OrkController>().Last();
+        int lateHelpers = 0;
+        for (int t = 0; t < 30; t++)
+        {
+            Scene.Frames(1f);
+            foreach (MonoBehaviour m in Object.FindObjectsOfType<MonoBehaviour>().Where(m => (m is SkeletonController || m is OrkController) && m != secondBoss))
+            {
+                if ((bool)m.GetType().GetMethod("isDiedMonster").Invoke(m, null)) continue;
+                m.GetType().GetMethod("Hit").Invoke(m, new object[] { 100000, true });
+                m.SendMessage("amFostLovitFalse");
+                if (t >= 20) lateHelpers++;
+            }
+        }
+        Assert.True(lateHelpers > 0);
+        Assert.False(level.WinPanel.activeSelf);
+        Goals.Fight(30f);
+        Scene.Frames(8f);
         Assert.True(level.WinPanel.activeSelf);
     }
 }

@@ -97,6 +97,7 @@ namespace UnityEngine
     {
         public static void Log(object message) { }
         public static void LogWarning(object message) { }
+        public static void LogError(object message) { EngineLoop.LogError(message); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 

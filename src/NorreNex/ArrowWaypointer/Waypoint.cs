@@ -130,11 +130,11 @@ namespace NorreNex.ArrowWaypointer
                 nrGrupe--;
                 int auxValSelectedMov = 0;
                 int auxValLocationPoz = 0;
+                // The whole group is counted before the first spawn, so a monster killed early
+                // does not end the group while the rest are still waiting to appear.
+                monstriInViata += 4;
                 for (int i = 0; i < 4; i++)
                 {
-                    // Counted before the spawn delay, so a monster is included while it is still
-                    // waiting to appear.
-                    monstriInViata++;
                     int val = UnityEngine.Random.Range(0, 2);
                     switch (val)
                     {
@@ -257,7 +257,7 @@ namespace NorreNex.ArrowWaypointer
             int health = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyHealth * multiplyLife);
             int atack = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
             // Base XP is 10. For level 3 the multiplier grows in steps of 5 levels: currentLevel 7
-            // falls in the "<= 10" tier and gives 10 * 20 = 200. Above 50 no tier matches and the
+            // falls in the "<= 10" tier and gives 10 * 20 = 200. Above 60 no tier matches and the
             // base 10 is kept.
             int enemyXp = 10;
             if (level ==3)
@@ -305,31 +305,31 @@ namespace NorreNex.ArrowWaypointer
                                         }
                                         else
                                         {
-                                            if (GameController.instance.currentLevel <= 30)
+                                            if (GameController.instance.currentLevel <= 40)
                                             {
                                                 enemyXp *= 50;
                                             }
                                             else
                                             {
-                                                if (GameController.instance.currentLevel <= 35)
+                                                if (GameController.instance.currentLevel <= 45)
                                                 {
                                                     enemyXp *= 55;
                                                 }
                                                 else
                                                 {
-                                                    if (GameController.instance.currentLevel <= 40)
+                                                    if (GameController.instance.currentLevel <= 50)
                                                     {
                                                         enemyXp *= 60;
                                                     }
                                                     else
                                                     {
-                                                        if (GameController.instance.currentLevel <= 45)
+                                                        if (GameController.instance.currentLevel <= 55)
                                                         {
                                                             enemyXp *= 65;
                                                         }
                                                         else
                                                         {
-                                                            if (GameController.instance.currentLevel <= 50)
+                                                            if (GameController.instance.currentLevel <= 60)
                                                             {
                                                                 enemyXp *= 70;
                                                             }
@@ -434,6 +434,9 @@ namespace NorreNex.ArrowWaypointer
                     ajutoriBoss--;
                     if (ajutoriBoss == 0 ||(ajutoriBoss==1 && bosiDeInvocat>1))
                     {
+                        // Each check counts the bosses dead now, so a destroyed boss is not
+                        // counted again.
+                        bosiMorti = 0;
                         if (bosiDeInvocat==2)
                         {
                             CheckIfBossIsDied(boss);
