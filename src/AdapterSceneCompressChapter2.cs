@@ -65,6 +65,7 @@ public class AdapterSceneCompressChapter2 : MonoBehaviour
             story11[1].SetActive(true);
 
             Destroy(story12[1]);
+            Destroy(story14[1]);
             Destroy(story14[2]);
             Destroy(story15[1]);
 

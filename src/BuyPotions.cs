@@ -39,8 +39,8 @@ public class BuyPotions : MonoBehaviour
 
     public void PlayAnim2()
     {
-        // Any exception is swallowed, so a missing Animator or a null array entry stops the switch
-        // partway with no sign of it.
+        // A missing Animator or a null array entry stops the switch partway, and the error is
+        // reported.
         try
         {
             anim.SetBool("anim2", true);
@@ -53,9 +53,9 @@ public class BuyPotions : MonoBehaviour
                 go.SetActive(true);
             }
         }
-        catch (System.Exception)
+        catch (System.Exception e)
         {
-
+            Debug.LogError(e);
         }
     }
 }

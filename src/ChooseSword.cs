@@ -93,8 +93,13 @@ public class ChooseSword : MonoBehaviour
     /// </summary>
     private void OnEnable() //set the values after you closed the menu 
     {
-        coinsValue.text = GameController.instance.coins.ToString();
-        currentLevelText.text = GameController.instance.currentLevel.ToString();
+        // On the first activation the controller may not exist yet; Start makes it and sets the
+        // labels.
+        if (GameController.instance != null)
+        {
+            coinsValue.text = GameController.instance.coins.ToString();
+            currentLevelText.text = GameController.instance.currentLevel.ToString();
+        }
     }
 
     //====is bought or not  ; equip the weapon
@@ -141,7 +146,7 @@ public class ChooseSword : MonoBehaviour
         {
             btnNext.SetActive(false);
         }
-        else
+        if (currentSword > 0)
         {
             btnPrev.SetActive(true);
         }
@@ -178,7 +183,7 @@ public class ChooseSword : MonoBehaviour
         {
             btnPrev.SetActive(false);
         }
-        else
+        if (currentSword < n - 1)
         {
             btnNext.SetActive(true);
         }

@@ -70,9 +70,9 @@ public class FillGrodLevelsChapter3 : MonoBehaviour
         level.name = "Story21";
         level.GetComponent<Image>().sprite = levelsImg[0];
         level.GetComponent<SelectedEnvironment>().NumeLevel = "Story21";
-        // Unlock and completion are both read from index 21 here. Later tiles read the previous
-        // level's flag to unlock and their own flag to mark completion.
-        if (GameController.instance.STORYLevels[21])
+        // Like every tile, Story21 reads the previous level's flag (index 20) to unlock and its own
+        // flag (index 21) to mark completion.
+        if (GameController.instance.STORYLevels[20])
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
             blockImage.enabled = false;

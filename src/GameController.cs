@@ -238,7 +238,7 @@ public class GameController : MonoBehaviour
             currentLevel = 1;
 
             highScore = 0;
-            coins = 9520521;
+            coins = 0;
 
             volumeValue = 0.5f;
             countRedPotions = 5;
@@ -513,8 +513,19 @@ public class GameController : MonoBehaviour
             data = (GameData)bf.Deserialize(file);
 
         }
-        catch (System.Exception)
+        catch (System.Exception e)
         {
+            // A save that exists but cannot be read is reported and kept aside, so the defaults
+            // written next do not destroy it.
+            if (File.Exists(Application.persistentDataPath + "/GameData.dat"))
+            {
+                Debug.LogError(e);
+                if (file != null)
+                {
+                    file.Close();
+                }
+                File.Copy(Application.persistentDataPath + "/GameData.dat", Application.persistentDataPath + "/GameData.dat.bak", true);
+            }
             return;
         }
         finally

@@ -14,12 +14,12 @@ public class ReadText : MonoBehaviour {
             // single newline.
             textSplitted = txtContents.Replace("\r\n", "\n").Replace("\r", "\n").Split('\n');
         }
-        catch(System.Exception)
+        catch(System.Exception e)
         {
-            
+            Debug.LogError(e);
+            textSplitted = null;
         }
-		// On a missing resource the error is swallowed and the previous result, or null, is
-		// returned.
+		// On a missing resource the error is reported and null is returned.
 		return textSplitted;
 	}
 

@@ -45,12 +45,15 @@ public class SettingsAnimation : MonoBehaviour {
     IEnumerator WaitAndPrint(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        panel.SetActive(false);
+        // A panel opened again meanwhile plays FadeIn and stays shown.
+        if (anim.GetCurrentAnimatorStateInfo(0).IsName("FadeOut"))
+            panel.SetActive(false);
     }
 
     IEnumerator WaitAndPrintShop(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        panelShop.SetActive(false);
+        if (animShop.GetCurrentAnimatorStateInfo(0).IsName("FadeOut"))
+            panelShop.SetActive(false);
     }
 }

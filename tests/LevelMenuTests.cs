@@ -39,6 +39,7 @@ public class LevelMenuTests
         Scene.Add<Text>("LevelSelectat");
         gc.STORYLevels[1] = true;
         gc.STORYLevels[10] = true;
+        gc.STORYLevels[20] = true;
         gc.CUSTOMLevels[0] = true;
         var story = Grid<FillGrodLevels>("Story");
         var chapter2 = Grid<FillGrodLevelsChapter2>("Chapter2");
@@ -57,7 +58,8 @@ public class LevelMenuTests
 
         Assert.False(Locked(Tiles(chapter2)[0]));
         Assert.True(Locked(Tiles(chapter2)[1]));
-        Assert.True(Tiles(chapter3).All(Locked));
+        Assert.True(!Locked(Tiles(chapter3)[0]) && Tiles(chapter3)[0].GetComponent<UILevelFrame>().enabled);
+        Assert.True(Tiles(chapter3).Skip(1).All(Locked));
         tiles = Tiles(custom);
         Assert.Equal(5, tiles.Length);
         Assert.True(!Locked(tiles[0]) && Locked(tiles[1]) && !Ticked(tiles[0]));

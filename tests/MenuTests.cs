@@ -123,7 +123,7 @@ public class MenuTests
         Assert.True(gc.noAds);
         Assert.Equal(70, gc.GetRateCoins());
         Assert.Equal(20, gc.GetRatBottleOfLife());
-        Assert.Equal(9520521 + 100000, gc.coins);
+        Assert.Equal(100000, gc.coins);
         Assert.True(gc.specialSkills[0]);
     }
 
@@ -294,12 +294,12 @@ public class MenuTests
 
 public class ShopTests
 {
-    static ChooseSword SwordShop(GameController gc)
+    static ChooseSword SwordShop(GameController gc, int count = 3)
     {
         return Build.Scene(() =>
         {
-            var swords = new GameObject[3];
-            for (int i = 0; i < 3; i++) swords[i] = EngineLoop.Prefab("Sword" + i);
+            var swords = new GameObject[count];
+            for (int i = 0; i < count; i++) swords[i] = EngineLoop.Prefab("Sword" + i);
             var c = Scene.Add<ChooseSword>("Swords").Set("swords", swords).Set("PlayerBoy", Scene.Go("Boy")).Set("PlayerGirl", Scene.Go("Girl"))
                 .Set("instantiateSwordGirl", Scene.Go("GirlHand")).Set("instantiateSwordBoy", Scene.Go("BoyHand"))
                 .Set("btnNext", Scene.Go("Next")).Set("btnPrev", Scene.Go("Prev")).Set("equipImg", Scene.Add<Image>("Equip"))
@@ -375,6 +375,18 @@ public class ShopTests
         shop.Next();
         Assert.True(((GameObject)shop.Get("btnEquip")).activeSelf);
         Assert.False(((GameObject)shop.Get("unlockObject")).activeSelf);
+
+        Scene.Fresh();
+        gc = Scene.NewGameController();
+        gc.player = "boy";
+        shop = SwordShop(gc, 2);
+        EngineLoop.Step(0.02f);
+        shop.Next();
+        Assert.False(((GameObject)shop.Get("btnNext")).activeSelf);
+        Assert.True(((GameObject)shop.Get("btnPrev")).activeSelf);
+        shop.Prev();
+        Assert.False(((GameObject)shop.Get("btnPrev")).activeSelf);
+        Assert.True(((GameObject)shop.Get("btnNext")).activeSelf);
     }
 
     [Fact]
