@@ -88,6 +88,11 @@ public class AdMob : MonoBehaviour{
 #endif
         AdRequest adRequest = new AdRequest.Builder().Build();
 
+        // The banner this one replaces is released first.
+        if (bannerAd != null)
+        {
+            bannerAd.Destroy();
+        }
         bannerAd = new BannerView(id, AdSize.Banner, AdPosition.Bottom);
         bannerAd.LoadAd(adRequest);
     }
@@ -120,6 +125,8 @@ public class AdMob : MonoBehaviour{
             }
             else
             {
+                // The ad that did not load is released before it is replaced.
+                interstitial.Destroy();
                 RequestInterstitialAds();
             }
         }
@@ -145,5 +152,7 @@ public class AdMob : MonoBehaviour{
 
     private void Interstitial_OnAdClosed(object sender, System.EventArgs e)
     {
+        // A shown interstitial is released once it is closed.
+        ((InterstitialAd)sender).Destroy();
     }
 }

@@ -53,6 +53,7 @@ public class AmbienceSource : MonoBehaviour {
 			audioSource.Play();
 
 			playState = PlayState.Playing;
+			FadeToCurrentVolume(fadeInTimeSeconds);
 		}
 	}
 
@@ -109,7 +110,7 @@ public class AmbienceSource : MonoBehaviour {
 			}
 		}
 		else{
-			fadeSpeed = this.Volume / fadeInTimeSeconds / (1.0f/Time.deltaTime);
+			fadeSpeed = Mathf.Abs(this.Volume - audioSource.volume) / fadeInTimeSeconds / (1.0f/Time.deltaTime);
 
 			if(audioSource!=null && fadeState == FadeState.None){
 				if(audioSource.volume<=volume){

@@ -11,6 +11,9 @@ public class IncreaseAttackScript : MonoBehaviour {
 
 	private PlayerInfomationLevel pil;
 
+	// The latest pickup owns the bonus; an earlier one's timer leaves it in place.
+	private static IncreaseAttackScript latestPickup;
+
 	public int value = 50;
 	public int time = 15; 
 
@@ -25,6 +28,7 @@ public class IncreaseAttackScript : MonoBehaviour {
 			pil.PlayIncreaseAttackAnimation (time);
 			colidWithPlayer = true;
 			GameController.instance.increaseAttackValue = value;
+			latestPickup = this;
 			StartCoroutine (DeActivateIncreaseAttack ());
 
 			//opreste pamaticle system la contactul cu jucatorul
@@ -35,9 +39,8 @@ public class IncreaseAttackScript : MonoBehaviour {
 	System.Collections.IEnumerator DeActivateIncreaseAttack()
 	{
 		yield return new WaitForSeconds (time);
-		// Sets the bonus to 0, not back to a previous value, so an overlapping pickup's bonus is
-		// also cleared.
-		GameController.instance.increaseAttackValue = 0;
+		if (latestPickup == this)
+			GameController.instance.increaseAttackValue = 0;
 		Destroy (gameObject);
 	}
 }

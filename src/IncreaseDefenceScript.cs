@@ -11,6 +11,9 @@ public class IncreaseDefenceScript : MonoBehaviour {
 
 	private PlayerInfomationLevel pil;
 
+	// The latest pickup owns the bonus; an earlier one's timer leaves it in place.
+	private static IncreaseDefenceScript latestPickup;
+
 	public int value = 50;
 	public int time = 15; 
 
@@ -25,6 +28,7 @@ public class IncreaseDefenceScript : MonoBehaviour {
 			pil.PlayIncreaseDefenceAnimation (time);
 			colidWithPlayer = true;
 			GameController.instance.increaseDefenceValue = value;
+			latestPickup = this;
 			StartCoroutine (DeActivateIncreaseDefence ());
 
 			//opreste pamaticle system la contactul cu jucatorul
@@ -35,9 +39,8 @@ public class IncreaseDefenceScript : MonoBehaviour {
 	System.Collections.IEnumerator DeActivateIncreaseDefence()
 	{
 		yield return new WaitForSeconds (time);
-		// Sets the bonus to 0, not back to a previous value, so an overlapping pickup's bonus is
-		// also cleared.
-		GameController.instance.increaseDefenceValue = 0;
+		if (latestPickup == this)
+			GameController.instance.increaseDefenceValue = 0;
 		Destroy (gameObject);
 	}
 }

@@ -17,7 +17,7 @@ public class InstantiazaMonstri : MonoBehaviour {
 	/// throws.
 	/// </summary>
 	public void Instantiaza(){
-		Instantiate (obiect[i], new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0));
+		Instantiate (obiect[i], new Vector3 (0, 0, 0), Quaternion.identity);
 		i++;
 		if (i == obiect.Length)
 			i = 0;

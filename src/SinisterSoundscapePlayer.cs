@@ -303,8 +303,8 @@ public class SinisterSoundscapePlayer : MonoBehaviour{
 		yield return new WaitForSeconds(basicWaitTime + Random.Range(minRandomSeconds, maxRandomSeconds));
 		
 		if(CurrentMusic == null){
-			float max = MusicCues.Count-1;
-			string id = "music" + (int)Random.Range(0f, max);
+			int max = MusicCues.Count;
+			string id = "music" + Random.Range(0, max);
 			PlayCue(id);
 		}
 		

@@ -103,6 +103,28 @@ public class AroundTests
         player.AmbiencesMasterVolume = 0.5f;
         Scene.Frames(1f);
         Assert.Equal(0.4f, player.GetComponents<AudioSource>()[0].volume, 3);
+
+        var ambience = Scene.Add<AmbienceSource>("Ambience");
+        ambience.Clip = AudioClip.Create("wind", 30);
+        ambience.Volume = 0.6f;
+        ambience.Play(1f);
+        Scene.Frames(1.2f);
+        AudioSource wind = ambience.GetComponent<AudioSource>();
+        Assert.Equal(0.6f, wind.volume, 3);
+        ambience.FadeToVolume(0f, 1f);
+        Scene.Frames(1.2f);
+        Assert.Equal(0f, wind.volume, 3);
+
+        player.MusicCues = new List<AudioClip> { AudioClip.Create("short A", 0.05f), AudioClip.Create("short B", 0.05f) };
+        player.minRandomSeconds = player.maxRandomSeconds = 0;
+        player.StartMusicCuesRandomly = true;
+        var played = new HashSet<string>();
+        for (int i = 0; i < 200; i++)
+        {
+            EngineLoop.Step(0.02f);
+            if (player.CurrentMusic != null) played.Add(player.CurrentMusic.clip.name);
+        }
+        Assert.Contains("short B", played);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (no ad server here): LoadAd makes an ad ready, IsLoaded says
-// so, Show shows it (counted) and uses it up; a banner is shown or hidden.
+// so, Show shows it (counted) and uses it up; a banner is shown or hidden; Destroy releases an ad.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -46,6 +46,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+        public void Destroy() { loaded = false; }
     }
 
     public class BannerView
@@ -57,5 +58,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { loaded = true; visible = true; }
         public void Show() { visible = true; }
         public void Hide() { visible = false; }
+        public void Destroy() { loaded = visible = false; }
     }
 }

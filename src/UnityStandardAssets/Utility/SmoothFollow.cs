@@ -44,7 +44,7 @@ namespace UnityStandardAssets.Utility
 				{
 					// Shrinks one unit per second while within 10 degrees of the target's heading;
 					// otherwise jumps straight to the minimum.
-					if (Mathf.Abs(wantedRotationAngle - currentRotationAngle) < 10f)
+					if (Mathf.Abs(Mathf.DeltaAngle(currentRotationAngle, wantedRotationAngle)) < 10f)
 					{
 						this.distance -= Time.deltaTime;
 					}
@@ -55,7 +55,7 @@ namespace UnityStandardAssets.Utility
 				}
 				if (this.height > 0.5f)
 				{
-					if (Mathf.Abs(wantedRotationAngle - currentRotationAngle) < 10f)
+					if (Mathf.Abs(Mathf.DeltaAngle(currentRotationAngle, wantedRotationAngle)) < 10f)
 					{
 						this.height -= Time.deltaTime;
 					}
