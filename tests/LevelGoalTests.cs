@@ -194,28 +194,37 @@ public class LevelGoalTests
         Assert.True(level.WinPanel.activeSelf);
     }
 
-    [Fact]
-    public void J25_CheckpointsSpawnGroupsMoveTheArrowAndTheBossEndsTheLevel()
+    /// <summary>A custom level with two checkpoints under their controller; the last summons the given bosses.</summary>
+    static Level Checkpoints(int bosses, out Waypoint[] points)
     {
         Scene.Fresh("STORYIntro");
-        GameController gc = Scene.NewGameController();
-        gc.currentLevelPlayCUSTOM = true;
+        Scene.NewGameController().currentLevelPlayCUSTOM = true;
         GameObject monster = Enemies.Prefab<SkeletonController>();
         GameObject boss = Enemies.Prefab<OrkController>();
-        Waypoint[] points = null;
-        WaypointController controller = null;
+        Waypoint[] made = null;
         Level level = Level.Load("CustomBranCastle", adapter =>
         {
-            controller = Scene.Add<WaypointController>("Waypoint ControllerCustomer");
-            points = Enumerable.Range(0, 2).Select(i =>
+            var controller = Scene.Add<WaypointController>("Waypoint ControllerCustomer");
+            made = Enumerable.Range(0, 2).Select(i =>
             {
                 var w = Scene.Go("Waypoint" + i, controller.transform, typeof(BoxCollider), typeof(MeshRenderer));
                 w.transform.position = new Vector3(30 * (i + 1), 0, 0);
-                return w.AddComponent<Waypoint>().Set("level1", new[] { monster, monster }).Set("level2", new[] { monster, monster })
-                    .Set("level3", new[] { boss }).Set("locations", Goals.Points("W" + i, w.transform.position, 3).Select(g => g.transform).ToArray())
+                var p = w.AddComponent<Waypoint>().Set("level1", new[] { monster, monster }).Set("level2", new[] { monster, monster })
+                    .Set("level3", Enumerable.Repeat(boss, bosses).ToArray()).Set("locations", Goals.Points("W" + i, w.transform.position, 3).Select(g => g.transform).ToArray())
                     .Set("fadeIn", new GameObject[0]).Set("FadeOut", new GameObject[0]);
+                p.bosiDeInvocat = bosses;
+                return p;
             }).ToArray();
         });
+        points = made;
+        return level;
+    }
+
+    [Fact]
+    public void J25_CheckpointsSpawnGroupsMoveTheArrowAndTheBossEndsTheLevel()
+    {
+        Level level = Checkpoints(1, out Waypoint[] points);
+        WaypointController controller = Object.FindObjectOfType<WaypointController>();
         GameObject arrow = GameObject.Find("Waypoint Arrow");
         Assert.Equal(1, points[1].waypointNumber);
         Assert.Same(controller, points[0].waypointController);
@@ -249,26 +258,7 @@ public class LevelGoalTests
     [Fact]
     public void J25_AGroupEndsWithItsLastMonsterAndTwoBossesMustBothFall()
     {
-        Scene.Fresh("STORYIntro");
-        GameController gc = Scene.NewGameController();
-        gc.currentLevelPlayCUSTOM = true;
-        GameObject monster = Enemies.Prefab<SkeletonController>();
-        GameObject boss = Enemies.Prefab<OrkController>();
-        Waypoint[] points = null;
-        Level level = Level.Load("CustomBranCastle", adapter =>
-        {
-            var controller = Scene.Add<WaypointController>("Waypoint ControllerCustomer");
-            points = Enumerable.Range(0, 2).Select(i =>
-            {
-                var w = Scene.Go("Waypoint" + i, controller.transform, typeof(BoxCollider), typeof(MeshRenderer));
-                w.transform.position = new Vector3(30 * (i + 1), 0, 0);
-                var p = w.AddComponent<Waypoint>().Set("level1", new[] { monster, monster }).Set("level2", new[] { monster, monster })
-                    .Set("level3", new[] { boss, boss }).Set("locations", Goals.Points("W" + i, w.transform.position, 3).Select(g => g.transform).ToArray())
-                    .Set("fadeIn", new GameObject[0]).Set("FadeOut", new GameObject[0]);
-                p.bosiDeInvocat = 2;
-                return p;
-            }).ToArray();
-        });
+        Level level = Checkpoints(2, out Waypoint[] points);
         GameObject arrow = GameObject.Find("Waypoint Arrow");
         var heroCollider = level.Hero.AddComponent<CapsuleCollider>();
         points[0].SendMessage("OnTriggerEnter", heroCollider);
