@@ -517,14 +517,15 @@ public class GameController : MonoBehaviour
         {
             // A save that exists but cannot be read is reported and kept aside, so the defaults
             // written next do not destroy it.
-            if (File.Exists(Application.persistentDataPath + "/GameData.dat"))
+            string path = Application.persistentDataPath + "/GameData.dat";
+            if (File.Exists(path))
             {
                 Debug.LogError(e);
                 if (file != null)
                 {
                     file.Close();
                 }
-                File.Copy(Application.persistentDataPath + "/GameData.dat", Application.persistentDataPath + "/GameData.dat.bak", true);
+                File.Copy(path, path + ".bak", true);
             }
             return;
         }
