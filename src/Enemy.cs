@@ -46,7 +46,7 @@ public class Enemy : MonoBehaviour
         health -= damage;
         // For example, 30 of 120 health gives a 0.25 fill. Image.fillAmount clamps below zero to
         // empty.
-        healthBar.fillAmount = (float)health / (float)maxHealth;
+        healthBar.fillAmount = (float)health / maxHealth;
         if (!isCrit)
         {
             // The Animator trigger chooses the normal or the critical pop-up animation.
@@ -66,7 +66,7 @@ public class Enemy : MonoBehaviour
     GameObject InitCBT(string text)
     {
         //create the cur prefab
-        GameObject cbt = (GameObject)Instantiate(CBTprefab);
+        GameObject cbt = Instantiate(CBTprefab);
         RectTransform cbtTransform = cbt.GetComponent<RectTransform>();
         cbt.transform.SetParent(transform.Find("EnemyCanvas") ?? EnemyCanvas);
         //child prefab instance to the location of the prefab from which it was instantiated

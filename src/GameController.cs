@@ -487,7 +487,7 @@ public class GameController : MonoBehaviour
                                    + "\n" + "\n" + swordsGroup[selectedWeapon].weaponDamage
                                    + "\n" + ((Mathf.Round(instance.infoLevels[instance.currentLevel - 1].damage + swordsGroup[selectedWeapon].weaponDamage)) * 1.25f)
                                    + "\n" + ((instance.infoLevels[instance.currentLevel - 1].damage + swordsGroup[selectedWeapon].weaponDamage))
-                                   + "\n" + (float)(swordsGroup[selectedWeapon].speed + (float)(swordsGroup[selectedWeapon].speed * 0.5f) + infoLevels[currentLevel - 1].criticalChange) + "%" + "\n";
+                                   + "\n" + (swordsGroup[selectedWeapon].speed + swordsGroup[selectedWeapon].speed * 0.5f + infoLevels[currentLevel - 1].criticalChange) + "%" + "\n";
 
         statText_Strenght.text = strength.ToString();
         statText_Agillity.text = agillity.ToString();

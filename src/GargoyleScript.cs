@@ -471,7 +471,7 @@ public class GargoyleScript : MonoBehaviour
 
     private GameObject InitCBT(string text)
     {
-        GameObject spawn = Instantiate(CBTprefab) as GameObject;
+        GameObject spawn = Instantiate(CBTprefab);
         RectTransform rectTransform = spawn.GetComponent<RectTransform>();
         // Uses the direct child canvas when found, falling back to the one cached in Start.
         spawn.transform.SetParent(transform.Find("EnemyCanvas") ?? EnemyCanvas);

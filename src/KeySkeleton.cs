@@ -88,7 +88,7 @@ public class KeySkeleton : MonoBehaviour
 
             yield return new WaitForSeconds(1.5f);
 
-            GameObject KeyInstance = Instantiate(Resources.Load("Achivements/key_gold_Story5", typeof(GameObject)), GetInstantiationPoz().position, Quaternion.identity) as GameObject;
+            Instantiate(Resources.Load("Achivements/key_gold_Story5", typeof(GameObject)), GetInstantiationPoz().position, Quaternion.identity);
 
             amInstantiatPrimaCheie = true;
             keyTextUpdate.text = "1/3";
@@ -102,7 +102,7 @@ public class KeySkeleton : MonoBehaviour
 
                 yield return new WaitForSeconds(1.5f);
 
-                GameObject KeyInstance = Instantiate(Resources.Load("Achivements/key_gold_Story5", typeof(GameObject)), GetInstantiationPoz().position, Quaternion.identity) as GameObject;
+                Instantiate(Resources.Load("Achivements/key_gold_Story5", typeof(GameObject)), GetInstantiationPoz().position, Quaternion.identity);
 
                 keyTextUpdate.text = "2/3";
             }

@@ -167,7 +167,7 @@ public class PlayerInfomationLevel : MonoBehaviour
                 valoareViataCurenta = valoareViataCurenta - value_2;
                 // The percentage is lowered by the hit fraction, but the GUI refresh below then
                 // recomputes it from current/max, which overrides this value.
-                float procentLovit = (float)value_2 / (float)valoareViatamaxima;
+                float procentLovit = (float)value_2 / valoareViatamaxima;
                 lifeProcent = lifeProcent - procentLovit;
                 playerIsDied();
                 ActualizeazaValoriViataInGUI();
@@ -185,7 +185,7 @@ public class PlayerInfomationLevel : MonoBehaviour
 
     private void InitCBT(string text)
     {
-        GameObject newCBT = Instantiate(CBT, CBTlocation.transform) as GameObject;
+        GameObject newCBT = Instantiate(CBT, CBTlocation.transform);
         newCBT.GetComponent<Text>().text = text;
         Destroy(newCBT.gameObject, 2f);
     }
@@ -264,7 +264,7 @@ public class PlayerInfomationLevel : MonoBehaviour
         sticleViataTxt.text = GameController.instance.countRedPotions.ToString();
         // lifeProcent is reset here from the integer health, so this is the value every death
         // check sees after a refresh.
-        imgLife.fillAmount = lifeProcent = (float)valoareViataCurenta / (float)valoareViatamaxima;
+        imgLife.fillAmount = lifeProcent = (float)valoareViataCurenta / valoareViatamaxima;
     }
 
     public void AdaugaExperienta(int valoare)
@@ -347,7 +347,7 @@ public class PlayerInfomationLevel : MonoBehaviour
     {
         // Returns the fill fraction for the experience bar; a zero threshold would give infinity
         // or NaN.
-        return (float)valoareExperientaCurenta / (float)valoareExperientaMaxima;
+        return (float)valoareExperientaCurenta / valoareExperientaMaxima;
     }
 
     public void PlayDieAudio()

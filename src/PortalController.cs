@@ -74,7 +74,7 @@ public class PortalController : MonoBehaviour
     private GameObject InitCBT(string text)
     {
         // instantiate the CBT by cloning the prefab
-        GameObject newCBT = Instantiate(CBTprefab) as GameObject;
+        GameObject newCBT = Instantiate(CBTprefab);
         RectTransform newCBTrt = newCBT.GetComponent<RectTransform>();
 
         // reset the CBT parent and RectTransform, since cloning makes it the child of the prefabs parent
@@ -102,7 +102,7 @@ public class PortalController : MonoBehaviour
         if (!isDiedMonster())
         {
             health = health - damage;
-            healthBar.fillAmount = (float)health / (float)maxHealth;
+            healthBar.fillAmount = (float)health / maxHealth;
             if (!isCrit)
             {
                 // Each hit creates one floating text, animated as Hit or Crit.

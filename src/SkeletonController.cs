@@ -423,7 +423,7 @@ public class SkeletonController : MonoBehaviour
             health -= damage;
             try
             {
-                healthBar.fillAmount = (float)health / (float)maxHealth;
+                healthBar.fillAmount = (float)health / maxHealth;
             }
             catch (Exception e)
             {

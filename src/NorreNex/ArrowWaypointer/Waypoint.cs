@@ -154,7 +154,7 @@ namespace NorreNex.ArrowWaypointer
                             {
                                 valLocationPoz = UnityEngine.Random.Range(0, locations.Length);
                             }
-                            GameObject go = Instantiate(level1[valSelectedMov], tr[valLocationPoz].position, Quaternion.identity) as GameObject;
+                            GameObject go = Instantiate(level1[valSelectedMov], tr[valLocationPoz].position, Quaternion.identity);
                             // Level 1 keeps the base stats and 10 XP. Level 2 below gets double
                             // health, 1.5x attack and 30 XP.
                             InstantiazaMonstru(go, 1f, 1f, 1);
@@ -174,7 +174,7 @@ namespace NorreNex.ArrowWaypointer
                             {
                                 valLocationPoz2 = UnityEngine.Random.Range(0, locations.Length);
                             }
-                            GameObject go2 = Instantiate(level2[valSelectedMov2], tr[valLocationPoz2].position, Quaternion.identity) as GameObject;
+                            GameObject go2 = Instantiate(level2[valSelectedMov2], tr[valLocationPoz2].position, Quaternion.identity);
                             InstantiazaMonstru(go2, 2f, 1.5f, 2);
                             auxValSelectedMov = valSelectedMov2;
                             auxValLocationPoz = valLocationPoz2;
@@ -203,10 +203,10 @@ namespace NorreNex.ArrowWaypointer
             {
                 valSelectedMov1 = UnityEngine.Random.Range(0, level2.Length);
             }
-            GameObject go = Instantiate(level1[valSelectedMov], tr[valLocationPoz].position, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(level1[valSelectedMov], tr[valLocationPoz].position, Quaternion.identity);
             InstantiazaMonstru(go, 1f,1f,1);
             yield return new WaitForSeconds(1f);
-            GameObject go1 = Instantiate(level2[valSelectedMov1], tr[valLocationPoz1].position, Quaternion.identity) as GameObject;
+            GameObject go1 = Instantiate(level2[valSelectedMov1], tr[valLocationPoz1].position, Quaternion.identity);
             // The second helper is a level 2 monster but gets 1.5x health instead of the 2x used
             // in waves.
             InstantiazaMonstru(go1, 1.5f, 1.5f, 2);
@@ -225,17 +225,17 @@ namespace NorreNex.ArrowWaypointer
             }
             if (bosiDeInvocat == 2)
             {
-                boss = Instantiate(level3[0], tr[valLocationPoz].position, Quaternion.identity) as GameObject;
+                boss = Instantiate(level3[0], tr[valLocationPoz].position, Quaternion.identity);
                 // Boss multipliers stay at 1 because level 3 applies its own x10 health and x2
                 // attack.
                 InstantiazaMonstru(boss, 1f,1f, 3);
                 yield return new WaitForSeconds(1.5f);
-                boss2 = Instantiate(level3[1], tr[valLocationPoz2].position, Quaternion.identity) as GameObject;
+                boss2 = Instantiate(level3[1], tr[valLocationPoz2].position, Quaternion.identity);
                 InstantiazaMonstru(boss2, 1f, 1f, 3);
             }
             else if (bosiDeInvocat == 1)
             {
-                boss = Instantiate(level3[0], tr[valLocationPoz].position, Quaternion.identity) as GameObject;
+                boss = Instantiate(level3[0], tr[valLocationPoz].position, Quaternion.identity);
                 InstantiazaMonstru(boss, 1f, 1f, 3);
             }
             // Helpers start right after the bosses, so the first pair arrives with them.
