@@ -657,9 +657,8 @@ public class AttacksGirl : MonoBehaviour
         if (transformMotion != null)
         {
             transformMotion.HUE = colorHUE / 360;
-            var eff = transformMotion.CollidedInstances;
 
-            foreach (var o in eff)
+            foreach (var o in transformMotion.CollidedInstances)
             {
 
                 if (o != null)
@@ -672,8 +671,7 @@ public class AttacksGirl : MonoBehaviour
         if (raycastCollision != null)
         {
             raycastCollision.HUE = colorHUE / 360;
-            var eff = raycastCollision.CollidedInstances;
-            foreach (var o in eff)
+            foreach (var o in raycastCollision.CollidedInstances)
             {
                 if (o != null)
                 {

@@ -356,8 +356,7 @@ public class FillGrodLevels : MonoBehaviour
         // catch drops that error along with any other one.
         try
         {
-            Vector3 pos = new Vector3(0, 0, 0);
-            pos = rect.localPosition;
+            Vector3 pos = rect.localPosition;
             pos.x = 0;
             rect.localPosition = pos;
         }

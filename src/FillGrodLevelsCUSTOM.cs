@@ -209,8 +209,7 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
 
         try
         {
-            Vector3 pos = new Vector3(0, 0, 0);
-            pos = rect.localPosition;
+            Vector3 pos = rect.localPosition;
             pos.x = 0;
             rect.localPosition = pos;
         }

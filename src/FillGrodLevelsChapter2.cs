@@ -246,8 +246,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 		// On the first activation, OnEnable runs before Start, so rect is still unassigned. The
 		// resulting exception is caught and ignored. Later activations reset x to 0.
 		try {
-			Vector3 pos = new Vector3 (0, 0, 0);
-			pos = rect.localPosition;
+			Vector3 pos = rect.localPosition;
 			pos.x = 0;
 			rect.localPosition = pos;
 		} catch(Exception) {

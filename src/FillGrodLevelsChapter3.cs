@@ -386,8 +386,7 @@ public class FillGrodLevelsChapter3 : MonoBehaviour
         // exception is caught and ignored, so the first showing keeps the layout's own position.
         try
         {
-            Vector3 position = new Vector3(0, 0, 0);
-            position = rect.localPosition;
+            Vector3 position = rect.localPosition;
             // Only the horizontal offset is cleared. The vertical placement set by the layout
             // stays as it was.
             position.x = 0;

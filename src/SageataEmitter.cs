@@ -33,10 +33,9 @@ public class SageataEmitter : MonoBehaviour {
             val = ok.GetAttackValue();
         }
         sag.GetComponent<SageataScript>().SetValAttack(val);
-        Rigidbody sag2 = sag.GetComponent<Rigidbody>();
         // Pushed along the shooter's forward, not the emitter's; damage stays 0 if neither
         // controller is present.
-        sag2.AddForce(transform.forward * Force);
+        sag.GetComponent<Rigidbody>().AddForce(transform.forward * Force);
         Destroy(sag, 1.5f);
         PlayAudioArrow();
 
