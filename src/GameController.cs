@@ -121,7 +121,7 @@ public class GameController : MonoBehaviour
     private void FillRevivalContainer()
     {
         valueRevivalContainer = new int[50];
-        for (int i = 0; i < 50; i++)
+        for (int i = 0; i < valueRevivalContainer.Length; i++)
         {
             if( i < 10)
             {
@@ -544,7 +544,7 @@ public class GameController : MonoBehaviour
         vectorExperientaNivele[2] = 90;
         vectorExperientaNivele[3] = 150;
         vectorExperientaNivele[4] = 200;
-        for (int i = 5; i < 50; i++)
+        for (int i = 5; i < vectorExperientaNivele.Length; i++)
         {
             vectorExperientaNivele[i] = vectorExperientaNivele[i - 1] + 200;
         }
@@ -554,7 +554,7 @@ public class GameController : MonoBehaviour
     {
         swordsGroup = new SwordClass[25];//25
 
-        for (int i = 0; i < 25; i++)
+        for (int i = 0; i < swordsGroup.Length; i++)
         {
             swordsGroup[i] = new SwordClass();
         }
@@ -774,7 +774,7 @@ public class GameController : MonoBehaviour
 
         //Level 2 - 50
         //-----------------------------
-        for (int i = 1; i < 50; i++)
+        for (int i = 1; i < val.Length; i++)
         {
             val[i].enemyHealth = (int)((val[i - 1].enemyHealth + 20) * 1.05f);
 
@@ -1217,7 +1217,7 @@ public class GameController : MonoBehaviour
         coinsLevel = new int[50];
         coinsLevel[0] = 3;
         
-        for (int i = 1; i < 50; i++)
+        for (int i = 1; i < coinsLevel.Length; i++)
         {
             coinsLevel[i] = coinsLevel[i - 1] + 2;
         }
