@@ -73,13 +73,13 @@ public class GargoyleScript : MonoBehaviour
         capsuleCollider = gameObject.GetComponent<CapsuleCollider>();
         // Holds behaviour off until the child DestroyAfterTime lifetime passes; Update reads
         // target and Player, so they must be set by then.
-        StartCoroutine(Example(timpDistrugeObiect.lifetime));
+        StartCoroutine(WaitBeforeStart(timpDistrugeObiect.lifetime));
        
         // The attack cooldown comes from the tuning row of the monster level being played.
         dificultateTimpValoare = GameController.instance.infoLevels[GameController.instance.levelMonstri].nivelDificultateLevel;
     }
 
-    IEnumerator Example(float val)
+    IEnumerator WaitBeforeStart(float val)
     {
         yield return new WaitForSeconds(val);
         timpStart = true;
@@ -516,7 +516,7 @@ public class GargoyleScript : MonoBehaviour
     {
         // Stun damage is 70% of level damage plus weapon damage, truncated; e.g. (10 + 5) * 0.7 =
         // 10.5 becomes 10.
-        int enemyHitSpeel = (int)(((GameController.instance.infoLevels[GameController.instance.currentLevel - 1].damage + GameController.instance.swordsGroup[GameController.instance.selectedWeapon].weaponDamage) * 0.70f));
+        int ametireVal = (int)(((GameController.instance.infoLevels[GameController.instance.currentLevel - 1].damage + GameController.instance.swordsGroup[GameController.instance.selectedWeapon].weaponDamage) * 0.70f));
         if (!isDiedMonster())
         {
             if (magieAmeteala == null)
@@ -529,7 +529,7 @@ public class GargoyleScript : MonoBehaviour
                 magieAmeteala.SetActive(true);
             }
             secundeAmetit = secunde;
-            Hit(enemyHitSpeel, true);
+            Hit(ametireVal, true);
         }
     }
 

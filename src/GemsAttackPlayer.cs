@@ -191,8 +191,8 @@ public class GemsAttackPlayer : MonoBehaviour {
 
 		// Base stats come from the current monster level entry, scaled by the multipliers; the int
 		// cast truncates, so 95 * 1.5 gives 142.
-		int health = (int)(GameController.instance.infoLevels [GameController.instance.levelMonstri].enemyHealth * multiplyLife);
-		int attack = (int)(GameController.instance.infoLevels [GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
+		int healthVal = (int)(GameController.instance.infoLevels [GameController.instance.levelMonstri].enemyHealth * multiplyLife);
+		int attackVal = (int)(GameController.instance.infoLevels [GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
 
 		int experientaMoarte = 10;
 		// Level 3 scales the base 10 experience by the game level band, e.g. level 12 gives 10 *
@@ -225,8 +225,8 @@ public class GemsAttackPlayer : MonoBehaviour {
 			} 
 
 
-			health *= 10;
-			attack *= 2;
+			healthVal *= 10;
+			attackVal *= 2;
 		} else if (level == 2) {
 			experientaMoarte *= 3;
 		}
@@ -234,11 +234,11 @@ public class GemsAttackPlayer : MonoBehaviour {
 		// Only skeleton, gargoyle and hound components receive stats; other monster types are
 		// still counted as alive.
 		if (sc != null) {
-			sc.SetInfo (health, attack, this, experientaMoarte);
+			sc.SetInfo (healthVal, attackVal, this, experientaMoarte);
 		} else if (gs != null) {
-			gs.SetInfo (health, attack, this, experientaMoarte);
+			gs.SetInfo (healthVal, attackVal, this, experientaMoarte);
 		} else if (hc != null) {
-			hc.SetInfo (health, attack, this, experientaMoarte);
+			hc.SetInfo (healthVal, attackVal, this, experientaMoarte);
 		} 
 		monstriInViata++;
 	}

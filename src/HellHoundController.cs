@@ -76,13 +76,13 @@ public class HellHoundController : MonoBehaviour {
 
 		// Update does nothing until the DestroyAfterTime lifetime has passed, so a
 		// DestroyAfterTime child is required.
-		StartCoroutine (Example (timpDistrugeObiect.lifetime));
+		StartCoroutine (WaitBeforeStart (timpDistrugeObiect.lifetime));
 
 
 		dificultateTimpValoare = GameController.instance.infoLevels [GameController.instance.levelMonstri].nivelDificultateLevel;
 	}
 
-	IEnumerator Example(float val)
+	IEnumerator WaitBeforeStart(float val)
 	{
 		yield return new WaitForSeconds(val);
 		timpStart = true;

@@ -176,11 +176,11 @@ public class KeySkeleton : MonoBehaviour
         int healthValue = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyHealth * multiplyLife);
         int attackValue = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
 
-        int randomBonus = 10;
+        int experientaLaMoarte = 10;
 
         if (sc != null)
         {
-            sc.SetInfo(healthValue, attackValue, this, randomBonus);
+            sc.SetInfo(healthValue, attackValue, this, experientaLaMoarte);
         }
     }
 

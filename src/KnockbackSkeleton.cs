@@ -9,7 +9,7 @@ using UnityEngine;
 public class KnockbackSkeleton : MonoBehaviour
 {
     private Vector3 currentPosition;
-    private Vector3 targetPossition;
+    private Vector3 pushVector;
     private int n;
     private bool push;
     private bool aExpiratTimpul;
@@ -24,13 +24,13 @@ public class KnockbackSkeleton : MonoBehaviour
             {
                 // The step is per frame with no delta time, so the distance covered depends on
                 // frame rate.
-                transform.position += targetPossition * .07f;
+                transform.position += pushVector * .07f;
             }
 
             else
             {
                 push = false;
-                StartCoroutine(Deblocare(0.6f, targetPossition * .2f));
+                StartCoroutine(Deblocare(0.6f, pushVector * .2f));
             }
         }
     }
@@ -53,10 +53,10 @@ public class KnockbackSkeleton : MonoBehaviour
     /// A new push restarts the distance origin and the timer, so an earlier push's timer cannot
     /// end this push early.
     /// </summary>
-    public void PushBack(Vector3 targetPos)
+    public void PushBack(Vector3 vector)
     {
         currentPosition = transform.position;
-        targetPossition = targetPos;
+        pushVector = vector;
         n = 0;
 
         push = true;

@@ -61,13 +61,13 @@ public class OrkController : MonoBehaviour
         capsuleCollider = gameObject.GetComponent<CapsuleCollider>();
         // Throws in Awake if no DestroyAfterTime child exists, because its lifetime is read
         // directly.
-        StartCoroutine(Example(timpDistrugeObiect.lifetime));
+        StartCoroutine(WaitBeforeStart(timpDistrugeObiect.lifetime));
         // The attack cooldown comes from the entry of the monster level being played.
         dificultateTimpValoare = GameController.instance.infoLevels[GameController.instance.levelMonstri].nivelDificultateLevel;
 
     }
 
-    IEnumerator Example(float val)
+    IEnumerator WaitBeforeStart(float val)
     {
         yield return new WaitForSeconds(val);    
          timpStart=true;
@@ -208,8 +208,8 @@ public class OrkController : MonoBehaviour
                                 monsterDied = true;
                                 // The int overload excludes its upper bound, so only "Died1" or
                                 // "Died2" is picked.
-                                int val = Random.Range(1, 3);
-                                anim.SetBool("Died" + val, true);
+                                int rand = Random.Range(1, 3);
+                                anim.SetBool("Died" + rand, true);
                                 Player.AdaugaExperienta(experientaLaMoarte);
                                 // When both a waypoint and a wave are set, only the waypoint is
                                 // notified.
@@ -399,7 +399,7 @@ public class OrkController : MonoBehaviour
     {
         // Stun damage is 70% of level damage plus the selected weapon's damage, truncated. For
         // example, (20+10)*0.7 gives 21. currentLevel is 1-based.
-        int val = (int)((GameController.instance.infoLevels[GameController.instance.currentLevel - 1].damage + GameController.instance.swordsGroup[GameController.instance.selectedWeapon].weaponDamage) * 0.7f);
+        int ametireVal = (int)((GameController.instance.infoLevels[GameController.instance.currentLevel - 1].damage + GameController.instance.swordsGroup[GameController.instance.selectedWeapon].weaponDamage) * 0.7f);
         if (!isDiedMonster())
         {
             if (magieAmeteala == null)
@@ -413,7 +413,7 @@ public class OrkController : MonoBehaviour
             }
             // A new stun replaces the remaining stun time; it does not add to it.
             secundeAmetit = secunde;
-            Hit(val, true);
+            Hit(ametireVal, true);
         }
     }
 

@@ -289,19 +289,19 @@ public class STORYIntroAdapter : MonoBehaviour {
         int life = (int) (GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyHealth * multiplyLife);
         int attack = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
 
-        int morantz = 10;
+        int experientaLaMoarte = 10;
 
         // Only the first matching controller type gets the stats, checked in this order.
         if(Sk != null) {
-            Sk.SetInfo(life,attack,targetWaypoint,morantz);
+            Sk.SetInfo(life,attack,targetWaypoint,experientaLaMoarte);
         }else if(Ok != null) {
-            Ok.SetInfo(life, attack, targetWaypoint, morantz);
+            Ok.SetInfo(life, attack, targetWaypoint, experientaLaMoarte);
         } else if (gSc != null) {
-            gSc.SetInfo(life, attack, targetWaypoint, morantz);
+            gSc.SetInfo(life, attack, targetWaypoint, experientaLaMoarte);
         } else if (hSc != null) {
-            hSc.SetInfo(life, attack, targetWaypoint, morantz);
+            hSc.SetInfo(life, attack, targetWaypoint, experientaLaMoarte);
         } else if (tSc != null) {
-            tSc.SetInfo(life, attack, targetWaypoint, morantz);
+            tSc.SetInfo(life, attack, targetWaypoint, experientaLaMoarte);
         }
     }
 

@@ -60,7 +60,7 @@ public class SkeletonController : MonoBehaviour
         agent = GetComponent<NavMeshAgent>();
         timpDistrugeObiect = gameObject.GetComponentInChildren<DestroyAfterTime>();
         capsuleCollider = gameObject.GetComponent<CapsuleCollider>();
-        StartCoroutine(Example(timpDistrugeObiect.lifetime));
+        StartCoroutine(WaitBeforeStart(timpDistrugeObiect.lifetime));
 
         dificultateTimpValoare = GameController.instance.infoLevels[GameController.instance.levelMonstri].nivelDificultateLevel;
 
@@ -124,7 +124,7 @@ public class SkeletonController : MonoBehaviour
         return enemyAttack;
     }
 
-    IEnumerator Example(float val)
+    IEnumerator WaitBeforeStart(float val)
     {
         yield return new WaitForSeconds(val);
         timpStart = true;
@@ -293,8 +293,8 @@ public class SkeletonController : MonoBehaviour
                         else if (isDiedMonster() && !monsterDied)
                         {
                             monsterDied = true;
-                            int data = UnityEngine.Random.Range(1, 4);
-                            anim.SetBool("Died" + data, true);
+                            int rand = UnityEngine.Random.Range(1, 4);
+                            anim.SetBool("Died" + rand, true);
                             Player.AdaugaExperienta(experientaLaMoarte);
                             if(waypoint != null)
                             {
@@ -475,7 +475,7 @@ public class SkeletonController : MonoBehaviour
     }
     public void Ametire(float secunde)
     {
-        int daunatVal = (int)((GameController.instance.infoLevels[GameController.instance.currentLevel - 1].damage + GameController.instance.swordsGroup[GameController.instance.selectedWeapon].weaponDamage) * 0.7f);
+        int ametireVal = (int)((GameController.instance.infoLevels[GameController.instance.currentLevel - 1].damage + GameController.instance.swordsGroup[GameController.instance.selectedWeapon].weaponDamage) * 0.7f);
         if (!isDiedMonster())
         {
             if (magieAmeteala == null)
@@ -487,7 +487,7 @@ public class SkeletonController : MonoBehaviour
                 magieAmeteala.SetActive(true);
             }
             secundeAmetit = secunde;
-            Hit(daunatVal, true);
+            Hit(ametireVal, true);
         }
     }
 

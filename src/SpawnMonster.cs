@@ -16,7 +16,7 @@ public class SpawnMonster : WaveSpawn
     GameObject[] normalMonster;
     [SerializeField]
     GameObject[] highMonster;
-    int monsterList;
+    int monstriInViata;
 
     /// <summary>
     /// One flag per location; a location spawns at most one wave.
@@ -30,7 +30,7 @@ public class SpawnMonster : WaveSpawn
     private void Awake()
     {
         amInvocat = new bool[locations.Length];
-        monsterList = 0;
+        monstriInViata = 0;
         minDistance = int.MaxValue;
     }
     private void FixedUpdate()
@@ -53,7 +53,7 @@ public class SpawnMonster : WaveSpawn
         if(!amInvocat[poz])
         {
             // potInstantia stays false until the whole coroutine finishes, so waves never overlap.
-            if (monsterList == 0 && potInstantia)
+            if (monstriInViata == 0 && potInstantia)
             {
                 if (minDistance < 15f)
                 {
@@ -128,10 +128,10 @@ public class SpawnMonster : WaveSpawn
 
         // Counts living spawned monsters; AmOmoratUnMonstru must be called once per death to allow
         // the next wave.
-        monsterList++;
+        monstriInViata++;
     }
     public override void AmOmoratUnMonstru()
     {
-        monsterList--;
+        monstriInViata--;
     }
 }

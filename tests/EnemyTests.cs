@@ -22,7 +22,7 @@ public class EnemyTests
         Scene.Fresh("Story6");
         Level level = Level.Load("Story6");
         Vector3 hero = level.Hero.transform.position;
-        var spawner = Scene.Add<SpawnMonster>("Spawner").Set("monsterList", 1);
+        var spawner = Scene.Add<SpawnMonster>("Spawner").Set("monstriInViata", 1);
         spawner.enabled = false;
         var skeleton = Enemies.Spawn<SkeletonController>(hero + new Vector3(10, 0, 0), 100, 7, spawner);
         Scene.Frames(1f);
@@ -42,7 +42,7 @@ public class EnemyTests
         skeleton.SendMessage("amFostLovitFalse");
         Scene.Frames(0.5f);
         Assert.Equal(experience + 10, level.Gc.currentExperience);
-        Assert.Equal(0, (int)spawner.Get("monsterList"));
+        Assert.Equal(0, (int)spawner.Get("monstriInViata"));
         Assert.False(skeleton.GetComponent<CapsuleCollider>().enabled);
         Scene.Frames(4f);
         Assert.True(skeleton == null);
@@ -51,13 +51,13 @@ public class EnemyTests
         foreach (var monster in new MonoBehaviour[] { Enemies.Spawn<Taurean>(hero + Vector3.right * 5, 100, 9, spawner),
             Enemies.Spawn<GargoyleScript>(hero + Vector3.left * 5, 100, 9, spawner), Enemies.Spawn<HellHoundController>(hero + Vector3.back * 5, 100, 9, spawner) })
         {
-            spawner.Set("monsterList", 1);
+            spawner.Set("monstriInViata", 1);
             experience = level.Gc.currentLevelExperience + 10 * level.Gc.currentLevel;
             Scene.Frames(0.3f);
             Enemies.Kill(monster);
             Enemies.Kill(monster);
             Assert.Equal(experience, level.Gc.currentLevelExperience);
-            Assert.Equal(0, (int)spawner.Get("monsterList"));
+            Assert.Equal(0, (int)spawner.Get("monstriInViata"));
         }
     }
 
