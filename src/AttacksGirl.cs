@@ -509,7 +509,7 @@ public class AttacksGirl : MonoBehaviour
     /// </summary>
     private void AmetealaPentruMonstri()
     {
-        float percent = 4f;
+        float secundeAmetire = 4f;
         GameObject[] gos;
         gos = GameObject.FindGameObjectsWithTag("Enemy");
         if (gos == null) return;
@@ -533,31 +533,31 @@ public class AttacksGirl : MonoBehaviour
                 skeleton = go.GetComponent<SkeletonController>();
                 if (skeleton != null)
                 {
-                    skeleton.Ametire(percent);
+                    skeleton.Ametire(secundeAmetire);
                     continue;
                 }
                 ork = go.GetComponent<OrkController>();
                 if (ork != null)
                 {
-                    ork.Ametire(percent);
+                    ork.Ametire(secundeAmetire);
                     continue;
                 }
                 gargoyle = go.GetComponent<GargoyleScript>();
                 if (gargoyle != null)
                 {
-                    gargoyle.Ametire(percent);
+                    gargoyle.Ametire(secundeAmetire);
                     continue;
                 }
                 hellhound = go.GetComponent<HellHoundController>();
                 if (hellhound != null)
                 {
-                    hellhound.Ametire(percent);
+                    hellhound.Ametire(secundeAmetire);
                     continue;
                 }
                 taurean = go.GetComponent<Taurean>();
                 if (taurean != null)
                 {
-                    taurean.Ametire(percent);
+                    taurean.Ametire(secundeAmetire);
                     continue;
                 }
                 portal = go.GetComponent<PortalController>();

@@ -26,7 +26,7 @@ public class ChooseSword : MonoBehaviour
 
     [SerializeField] bool pcTest;
     private int currentSword;
-    private int n;
+    private int swordCount;
     //======Text
 
     [SerializeField] private Text swordName;
@@ -62,14 +62,14 @@ public class ChooseSword : MonoBehaviour
         
         TransitionBetweenTwoStates();
 
-        n = swords.Length;
+        swordCount = swords.Length;
         scriptBuyBtn = btnBuy.GetComponent<Button>();// ia scriptul de pe obiect
         currentSword = GameController.instance.selectedWeapon; //intializam variabila curenta cu atributul ales 
         swordsGroup = GameController.instance.swordsGroup;// ia attr  swordgroup
         UpdatePlayer();
 
         // Hides the arrow that would step past either end of the list.
-        if (currentSword == n - 1) //update current weapon 
+        if (currentSword == swordCount - 1) //update current weapon 
         {
             btnNext.SetActive(false);
         
@@ -134,7 +134,7 @@ public class ChooseSword : MonoBehaviour
     public void Next()
     {
 
-        if (currentSword < n - 1)
+        if (currentSword < swordCount - 1)
         {
             // Removes the previous display model so only one sword hangs on the hand mount.
             Destroy(currentSwordGameobject);
@@ -142,7 +142,7 @@ public class ChooseSword : MonoBehaviour
             currentSwordGameobject = Instantiate(swords[currentSword], instantiateSword.transform);
         }
 
-        if (currentSword== n - 1)
+        if (currentSword== swordCount - 1)
         {
             btnNext.SetActive(false);
         }
@@ -183,7 +183,7 @@ public class ChooseSword : MonoBehaviour
         {
             btnPrev.SetActive(false);
         }
-        if (currentSword < n - 1)
+        if (currentSword < swordCount - 1)
         {
             btnNext.SetActive(true);
         }

@@ -12,11 +12,11 @@ public class FPSDisplay : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        MakeSigleton();
+        MakeSingleton();
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
-    private void MakeSigleton()
+    private void MakeSingleton()
     {
         if (instance != null)
         {

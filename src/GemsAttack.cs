@@ -56,14 +56,14 @@ public class GemsAttack : MonoBehaviour
     private int GetSmallDistance(GameObject[] objects)
     {
         int nr = -1;
-        float min1 = float.MaxValue;
+        float minDistance = float.MaxValue;
         float dist = float.MaxValue;
         for (int j = 0; j < objects.Length; j++)
         {
             dist = Vector3.Distance(this.transform.position, objects[j].transform.position);
-            if (min1 > dist)
+            if (minDistance > dist)
             {
-                min1 = dist;
+                minDistance = dist;
                 nr = j;
             }
         }

@@ -12,11 +12,11 @@ public class NextChapterBtn_Newlevels : MonoBehaviour
     private Animator anim;
     [SerializeField]
     private Text txtChapter;
-    private ScrollRect script;
+    private ScrollRect scrollRect;
     private string[] msgChapter = new string[] {"CHAPTER 1", "CHAPTER 2","CHAPTER 3", "CHAPTER 4"};
     public void Awake()
     {
-        script = GetComponent<ScrollRect>();
+        scrollRect = GetComponent<ScrollRect>();
         SetChapter();
     }
 
@@ -45,7 +45,7 @@ public class NextChapterBtn_Newlevels : MonoBehaviour
                 chapterGo[i].SetActive(true);
             }
         }
-        script.content = chapters[GameController.instance.currentChapter];
+        scrollRect.content = chapters[GameController.instance.currentChapter];
         // Both flags flip on every call, including the one from Awake.
         bool p1 = anim.GetBool("p1");
         bool p2 = anim.GetBool("p2");

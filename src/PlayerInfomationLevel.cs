@@ -151,28 +151,28 @@ public class PlayerInfomationLevel : MonoBehaviour
     {
         // Defence is subtracted flat and clamped at zero, so a defence of 8 against a 5 hit leaves
         // 0 damage, not a heal.
-        int value_2 = value;
+        int damage = value;
         if(GameController.instance.increaseDefenceValue != 0)
         {
-            value_2 = value - GameController.instance.increaseDefenceValue;
+            damage = value - GameController.instance.increaseDefenceValue;
         }
-        if(value_2 < 0)
+        if(damage < 0)
         {
-            value_2 = 0;
+            damage = 0;
         }
         if (!isDied)
         {
             if (!invincible)
             {
-                valoareViataCurenta = valoareViataCurenta - value_2;
+                valoareViataCurenta = valoareViataCurenta - damage;
                 // The percentage is lowered by the hit fraction, but the GUI refresh below then
                 // recomputes it from current/max, which overrides this value.
-                float procentLovit = (float)value_2 / valoareViatamaxima;
+                float procentLovit = (float)damage / valoareViatamaxima;
                 lifeProcent = lifeProcent - procentLovit;
                 playerIsDied();
                 ActualizeazaValoriViataInGUI();
                 PlayerLovitAudio();
-                InitCBT(value_2.ToString());
+                InitCBT(damage.ToString());
             }
             // Vibration checks lifeProcent even when invincible, so a low-health player still
             // buzzes on blocked hits.

@@ -129,12 +129,12 @@ public class STORYIntroAdapter : MonoBehaviour {
     /// null object, is skipped and so counts as dead. An empty array gives true.
     /// </summary>
     private bool AmOmoratMonstrii(GameObject[] vec) {
-        bool x = true;
+        bool totiMorti = true;
         for (int i = 0; i < vec.Length; i++) {
             try {
                 SkeletonController s = vec[i].GetComponent<SkeletonController>();
                 if (!s.isDiedMonster()) {
-                    x = false;
+                    totiMorti = false;
                 }
             } catch (System.Exception e) {
 
@@ -143,7 +143,7 @@ public class STORYIntroAdapter : MonoBehaviour {
 
         }
 
-        return x;
+        return totiMorti;
     }
 
 
@@ -255,11 +255,11 @@ public class STORYIntroAdapter : MonoBehaviour {
             // int.MaxValue as float acts as "no candidate yet" for the minimum search.
             float minDist = int.MaxValue;            
             for (int j = 0; j < locations.Length; j++) {
-                float distacne = Vector3.Distance(locations[j].transform.position , player.transform.position);
-                if(distacne < minDist && !listPositions.Contains(locations[j].transform.position)) {
+                float distance = Vector3.Distance(locations[j].transform.position , player.transform.position);
+                if(distance < minDist && !listPositions.Contains(locations[j].transform.position)) {
 
                     minTransformation = locations[j].transform;
-                    minDist = distacne;
+                    minDist = distance;
                 }
             }
             minDist = int.MaxValue;
@@ -438,11 +438,11 @@ public class STORYIntroAdapter : MonoBehaviour {
         // enough free points.
         for (int i = 0; i < 4; i++) {
             for (int j = 0; j < locations.Length; j++) {
-                float distacne = Vector3.Distance(locations[j].transform.position, player.transform.position);
-                if (distacne < minVal && !listPositions.Contains(locations[j].transform.position)) {
+                float distance = Vector3.Distance(locations[j].transform.position, player.transform.position);
+                if (distance < minVal && !listPositions.Contains(locations[j].transform.position)) {
 
                     minTransformation = locations[j].transform;
-                    minVal = distacne;
+                    minVal = distance;
                 }
             }
             minVal = int.MaxValue;

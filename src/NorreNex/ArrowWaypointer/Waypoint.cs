@@ -255,7 +255,7 @@ namespace NorreNex.ArrowWaypointer
             Taurean taurean = go.GetComponent<Taurean>();
 
             int health = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyHealth * multiplyLife);
-            int atack = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
+            int attack = (int)(GameController.instance.infoLevels[GameController.instance.levelMonstri].enemyAttack * multiplyAttack);
             // Base XP is 10. For level 3 the multiplier grows in steps of 5 levels: currentLevel 7
             // falls in the "<= 10" tier and gives 10 * 20 = 200. Above 60 no tier matches and the
             // base 10 is kept.
@@ -347,7 +347,7 @@ namespace NorreNex.ArrowWaypointer
                 }
                 
                 health *= 10;
-                atack *= 2;
+                attack *= 2;
             }
             else
             {
@@ -362,31 +362,31 @@ namespace NorreNex.ArrowWaypointer
                 // none of these types spawns without them.
                 if (sk != null)
                 {
-                    sk.SetInfo(health, atack, this, enemyXp);
+                    sk.SetInfo(health, attack, this, enemyXp);
                 }
                 else
                 {
                     if (ork != null)
                     {
-                        ork.SetInfo(health, atack, this, enemyXp);
+                        ork.SetInfo(health, attack, this, enemyXp);
                     }
                     else
                     {
                         if (gargo != null)
                         {
-                            gargo.SetInfo(health, atack, this, enemyXp);
+                            gargo.SetInfo(health, attack, this, enemyXp);
                         }
                         else
                         {
                             if (hell != null)
                             {
-                                hell.SetInfo(health, atack, this, enemyXp);
+                                hell.SetInfo(health, attack, this, enemyXp);
                             }
                             else
                             {
                                 if (taurean != null)
                                 {
-                                    taurean.SetInfo(health, atack, this, enemyXp);
+                                    taurean.SetInfo(health, attack, this, enemyXp);
                                 }
                             }
                         }
