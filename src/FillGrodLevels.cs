@@ -30,21 +30,22 @@ public class FillGrodLevels : MonoBehaviour
         grid = gameObject.GetComponentInChildren<GridLayoutGroup>();
       
         // The lookups below read the prefab asset itself, not an instance, so every change made
-        // through i1, an and tick also changes the asset that later tiles are cloned from.
-        Image[] i = level.GetComponentsInChildren<Image>();
+        // through lockedImage, anim and tick also changes the asset that later tiles are cloned
+        // from.
+        Image[] images = level.GetComponentsInChildren<Image>();
 
-        Image i1 = null;
+        Image lockedImage = null;
         // No break here, so if several children are named "LockedOverlay" the last one found wins;
-        // if none exists i1 stays null and the first enable call throws.
-        for(int count = 0; count < i.Length; count++)
+        // if none exists lockedImage stays null and the first enable call throws.
+        for(int count = 0; count < images.Length; count++)
         {
-            if(i[count].name.Equals("LockedOverlay"))
+            if(images[count].name.Equals("LockedOverlay"))
             {
-                i1 = i[count];
+                lockedImage = images[count];
             }
         }      
 
-        Animator an = level.GetComponentInChildren<Animator>();
+        Animator anim = level.GetComponentInChildren<Animator>();
 
         // Passing true includes inactive children, which is needed because the tick may have been
         // left inactive on the prefab by an earlier tile or an earlier run.
@@ -79,16 +80,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[0] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         // A chapter counts as done when the next entry is unlocked, so chapter 1 shows its tick
@@ -97,7 +98,7 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[1] == true)
         {
             tick.SetActive(true);
-            an.enabled = false;
+            anim.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = false;
         }
         else
@@ -117,22 +118,22 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[1] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         if (GameController.instance.STORYLevels[2] == true)
         {
             tick.SetActive(true);
-            an.enabled = false;
+            anim.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = false;
         }
         else
@@ -149,16 +150,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[2] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         // From chapter 3 on the tick is always cleared, because the prefab still carries the tick
@@ -176,16 +177,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[3] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         tick.SetActive(false);
@@ -202,16 +203,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[4] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         tick.SetActive(false);
@@ -230,16 +231,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[5] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         tick.SetActive(false);
@@ -254,16 +255,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[6] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         tick.SetActive(false);
@@ -277,16 +278,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[7] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         tick.SetActive(false);
@@ -300,16 +301,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[8] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         tick.SetActive(false);
@@ -325,16 +326,16 @@ public class FillGrodLevels : MonoBehaviour
         if (GameController.instance.STORYLevels[9] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
         
         tick.SetActive(false);

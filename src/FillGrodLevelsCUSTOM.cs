@@ -31,20 +31,20 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
         
         // get the lock component of the frame
 
-        Image[] i = level.GetComponentsInChildren<Image>();
+        Image[] images = level.GetComponentsInChildren<Image>();
 
-        Image i1 = null;
-        // As in the story grid, the last child named "LockedOverlay" is used, and i1 stays null if
-        // there is none.
-        for (int count = 0; count < i.Length; count++)
+        Image lockedImage = null;
+        // As in the story grid, the last child named "LockedOverlay" is used, and lockedImage stays
+        // null if there is none.
+        for (int count = 0; count < images.Length; count++)
         {
-            if (i[count].name.Equals("LockedOverlay"))
+            if (images[count].name.Equals("LockedOverlay"))
             {
-                i1 = i[count];
+                lockedImage = images[count];
             }
         }
 
-        Animator an = level.GetComponentInChildren<Animator>();
+        Animator anim = level.GetComponentInChildren<Animator>();
 
         Transform[] tr = level.GetComponentsInChildren<Transform>(true);
         GameObject tick = null;
@@ -78,16 +78,16 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
         if (GameController.instance.CUSTOMLevels[0] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         Instantiate(level, grid.transform);
@@ -106,16 +106,16 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
         if (GameController.instance.CUSTOMLevels[1] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         Instantiate(level, grid.transform);
@@ -132,16 +132,16 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
         if (GameController.instance.CUSTOMLevels[2] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         Instantiate(level, grid.transform);
@@ -157,16 +157,16 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
         if (GameController.instance.CUSTOMLevels[3] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         Instantiate(level, grid.transform);
@@ -182,16 +182,16 @@ public class FillGrodLevelsCUSTOM : MonoBehaviour {
         if (GameController.instance.CUSTOMLevels[4] == true)
         {
             level.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-            i1.enabled = false;
+            lockedImage.enabled = false;
             level.GetComponent<UILevelFrame>().enabled = true;
-            an.enabled = true;
+            anim.enabled = true;
         }
         else
         {
             level.GetComponent<Image>().color = new Color32(124, 124, 124, 255);
             level.GetComponent<UILevelFrame>().enabled = false;
-            i1.enabled = true;
-            an.enabled = false;
+            lockedImage.enabled = true;
+            anim.enabled = false;
         }
 
         // The last world reads levelsImg[4] and CUSTOMLevels[4], so both arrays need at least five

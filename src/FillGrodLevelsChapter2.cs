@@ -41,10 +41,10 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 		// Passing true includes inactive children. This lets the lookup find "CheckCompletedLevel"
 		// even when it is hidden, as it is here after SetActive(false).
 		Transform[] trans = level.GetComponentsInChildren<Transform> (true);
-		GameObject obj = null;
+		GameObject tick = null;
 		for (int i = 0; i < trans.Length; i++) {
 			if (trans [i].name.Equals ("CheckCompletedLevel")) {
-				obj = trans [i].gameObject;
+				tick = trans [i].gameObject;
 				break;
 			}
 		}
@@ -76,7 +76,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			anim.enabled = false;
 		}
 		// The completion marker is hidden on every copy made by this method.
-		obj.SetActive (false);
+		tick.SetActive (false);
 
 			// The clone is parented under the grid so the GridLayoutGroup positions it. The
 			// original tile object stays outside the grid and is reused as the template for the
@@ -97,7 +97,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-		obj.SetActive (false);
+		tick.SetActive (false);
 
 		Instantiate (level, grid.transform);
 		//Level4
@@ -115,7 +115,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-		obj.SetActive (false);
+		tick.SetActive (false);
 		Instantiate (level, grid.transform);
 		//Level5
 		level.name = "Story11";
@@ -132,7 +132,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-		obj.SetActive (false);
+		tick.SetActive (false);
 		Instantiate (level, grid.transform);
 		//Level 6
 		level.name = "Story11";
@@ -149,7 +149,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-			obj.SetActive (false);
+			tick.SetActive (false);
 		Instantiate (level, grid.transform);
 
 		//Level 7
@@ -167,7 +167,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-			obj.SetActive (false);
+			tick.SetActive (false);
 		Instantiate (level, grid.transform);
 		//Level 8
 		level.name = "Story16";
@@ -184,7 +184,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-			obj.SetActive (false);
+			tick.SetActive (false);
 		Instantiate (level, grid.transform);
 		//Level 9
 		level.name = "Story16";
@@ -201,7 +201,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-			obj.SetActive (false);
+			tick.SetActive (false);
 		Instantiate (level, grid.transform);
 		//Level 10
 		level.name = "Story16";
@@ -218,7 +218,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-			obj.SetActive (false);
+			tick.SetActive (false);
 		Instantiate (level, grid.transform);
 		//Level 11
 		level.name = "Story16";
@@ -235,7 +235,7 @@ public class FillGrodLevelsChapter2 : MonoBehaviour {
 			lockedImage.enabled = true;
 			anim.enabled = false;
 		}
-			obj.SetActive (false);
+			tick.SetActive (false);
 		Instantiate (level, grid.transform);
 
 	}
