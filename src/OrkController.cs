@@ -329,8 +329,7 @@ public class OrkController : MonoBehaviour
         return anim.GetCurrentAnimatorStateInfo(0).length * 2 / 3 < anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
     }
     /// <summary>
-    /// Damage is applied only while health is 0 or above; at exactly 0 the enemy is still treated
-    /// as alive.
+    /// Damage is applied only while health is above 0; at exactly 0 the enemy is already dead.
     /// </summary>
     public void Hit(int damage, bool isCrit)
     {
